@@ -1,0 +1,4 @@
+namespace Adman
+{
+	public delegate void ChangeProgressDelegate (float position, float length);
+}

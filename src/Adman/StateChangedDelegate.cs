@@ -1,0 +1,4 @@
+namespace Adman
+{
+	public delegate void StateChangedDelegate(AdmanState state);
+}

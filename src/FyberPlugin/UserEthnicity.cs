@@ -1,0 +1,13 @@
+namespace FyberPlugin {
+	public enum UserEthnicity {
+		asian,
+		black,
+		hispanic,
+		indian,
+		middle_eastern,
+		native_american,
+		pacific_islander,
+		white,
+		other
+	}
+}

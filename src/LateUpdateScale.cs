@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Forces the scrollbar handle size to zero every frame so layout changes cannot enlarge it.
+/// </summary>
+public class LateUpdateScale : MonoBehaviour {
+
+    private Scrollbar sb;
+
+	// Use this for initialization
+
+	void Awake () {
+
+        sb = GetComponent<Scrollbar>();
+       
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        sb.size = 0;
+        
+	}
+}

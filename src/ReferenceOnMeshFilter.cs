@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Source data for Creator.UpdateObj2: the preview mesh, plus offsets for position, rotation and
+/// final scale.
+/// </summary>
+public class ReferenceOnMeshFilter : MonoBehaviour {
+	public MeshFilter Mesh;
+	public Vector3 offsetPosition, offsetRotation, offsetScale;
+}
