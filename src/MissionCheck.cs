@@ -63,9 +63,9 @@ public class MissionCheck : MonoBehaviour
     /// </summary>
     public void WinSave()
     {
-        PlayerPrefs.SetInt("scores", GameController.Instance.scores);
-        PlayerPrefs.SetInt("playerXP", GameController.Instance.playerXP);
-        PlayerPrefs.SetInt("playerLVL", GameController.Instance.playerLVL);
+        PlayerPrefs.SetInt("scores", GameController.Instance.playerData.scores);
+        PlayerPrefs.SetInt("playerXP", GameController.Instance.playerData.playerXP);
+        PlayerPrefs.SetInt("playerLVL", GameController.Instance.playerData.playerLVL);
         PlayerPrefs.SetInt("GameLVL", GameLvl);
     }
 
@@ -143,7 +143,7 @@ public class MissionCheck : MonoBehaviour
         Win = true;
         WinScreen.SetActive(true);
         GameController.Instance.SetPause(true);
-        GameController.Instance.scores += 5000;
+        GameController.Instance.playerData.scores += 5000;
         Instance.GameLvl++;
     }
 

@@ -19,7 +19,7 @@ public class MissionEncounter_Tresure : MonoBehaviour {
             MissionCheck.Instance.Win = true;
             MissionCheck.Instance.WinScreen.SetActive(true);
             GameController.Instance.SetPause( true);
-            GameController.Instance.scores += 5000;
+            GameController.Instance.playerData.scores += 5000;
             MissionCheck.Instance.GameLvl++;
         }
     }

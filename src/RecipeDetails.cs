@@ -231,7 +231,7 @@ public class RecipeDetails : MonoBehaviour
 
 			if (recipe.recList == RecipeList.Buildings) {
 				SkillController.Instance.AddStep (Skills.Building, 3);
-			} else if (recipe.recList == RecipeList.Create) {
+			} else if (recipe.recList == RecipeList.Tools) {
 				SkillController.Instance.AddStep (Skills.Crafting, 2);
 			} else if (recipe.recList == RecipeList.Armor) {
 				SkillController.Instance.AddStep (Skills.Clothier, 2);

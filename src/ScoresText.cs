@@ -21,6 +21,6 @@ public class ScoresText : MonoBehaviour {
 
     public void UpdSc()
     {
-        txt.text = GameController.Instance.scores.ToString();
+        txt.text = GameController.Instance.playerData.scores.ToString();
     }
 }

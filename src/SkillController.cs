@@ -119,8 +119,8 @@ public class SkillController:MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the level by one. Health, Stamina and Starve also raise a player maximum by 10; other
-    /// skill types only gain the level.
+    /// Raises the level by one. Health, Stamina and Starve also raise the player's maximum health,
+    /// energy and food by 10; other skill types only gain the level.
     /// </summary>
     private void AddLevel(Skill skill)
     {
@@ -132,7 +132,7 @@ public class SkillController:MonoBehaviour
                 GameController.Instance.playerData.ChangeMaxStats(10, 0, 0, 0, 0, 0);
                 break;
             case Skills.Stamina:
-                GameController.Instance.playerData.ChangeMaxStats(10, 0, 0, 0, 0, 0);
+                GameController.Instance.playerData.ChangeMaxStats(0, 10, 0, 0, 0, 0);
                 break;
             case Skills.Starve:
                 GameController.Instance.playerData.ChangeMaxStats(0, 0, 0, 0, 10, 0);

@@ -36,12 +36,14 @@ public class TestAds : MonoBehaviour
         loadingPanel.SetActive(true);
         // Add our method to load events
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.AddOnLoadListener(OnLoad);
     }
 
     private void OnDisable()
     {
         // Remove our method from load events
         GBNHZinit.RemoveOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.RemoveOnLoadListener(OnLoad);
     }
 
     // Event for ads load

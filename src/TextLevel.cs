@@ -15,7 +15,7 @@ public class TextLevel : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	    txt.text = GameController.Instance.playerLVL.ToString();
+	    txt.text = GameController.Instance.playerData.playerLVL.ToString();
         
 	}
 

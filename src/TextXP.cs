@@ -19,8 +19,8 @@ public class TextXP : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Example: prev 100, next 200, xp 150 gives 0.5; equal thresholds divide by zero.
-        ind.fillAmount = (float)(gc.playerXP - gc.playerXPtogetLVLprev) / (float)(gc.playerXPtogetLVL - gc.playerXPtogetLVLprev);
-        txt.text = gc.playerXP.ToString() + "/" + gc.playerXPtogetLVL.ToString();
+        ind.fillAmount = (float)(gc.playerData.playerXP - gc.playerData.playerXPtogetLVLprev) / (float)(gc.playerData.playerXPtogetLVL - gc.playerData.playerXPtogetLVLprev);
+        txt.text = gc.playerData.playerXP.ToString() + "/" + gc.playerData.playerXPtogetLVL.ToString();
 	}
 
 }

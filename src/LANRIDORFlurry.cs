@@ -5,7 +5,18 @@ using System.Collections.Generic;
 /// <summary>
 /// Starts a Flurry session and sends simple key/value events.
 /// </summary>
-public class TestScript : MonoBehaviour {
+public class LANRIDORFlurry : MonoBehaviour {
+    private static LANRIDORFlurry _instance;
+    public static LANRIDORFlurry Instance
+    {
+        get
+        {
+            if (_instance == null)
+                _instance = FindObjectOfType<LANRIDORFlurry>();
+            return _instance;
+        }
+    }
+
     [Header("Flurry Settings")]
     [SerializeField]
     private string _iosApiKey = string.Empty;
