@@ -28,7 +28,7 @@ public class boxcount : MonoBehaviour {
     }
     public void UpdateCount()
     {
-        if(Box_pack.Instance.CurrentSize< Box_pack.Instance.MaxSize)
+        if(BoxPack.Instance.CurrentSize< BoxPack.Instance.maxSize)
         {
             text.color = Color.white;
         }
@@ -40,6 +40,6 @@ public class boxcount : MonoBehaviour {
             cupT = t/2;
         }
 
-        text.text = string.Format("{0} / {1}", Box_pack.Instance.CurrentSize, Box_pack.Instance.MaxSize);
+        text.text = string.Format("{0} / {1}", BoxPack.Instance.CurrentSize, BoxPack.Instance.maxSize);
     }
 }

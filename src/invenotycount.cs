@@ -28,7 +28,7 @@ public class invenotycount : MonoBehaviour {
     }
     public void UpdateCount()
     {
-        if (GameController.Instance.playerData.InventorySize < GameController.Instance.playerData.InventoryMaxSize)
+        if (InventoryBackpack.Instance.CurrentSize < InventoryBackpack.Instance.maxSize)
         {
             text.color = Color.white;
         }
@@ -40,6 +40,6 @@ public class invenotycount : MonoBehaviour {
             cupT = t / 2;
         }
 
-        text.text = string.Format("{0} / {1}", GameController.Instance.playerData.InventorySize, GameController.Instance.playerData.InventoryMaxSize);
+        text.text = string.Format("{0} / {1}", InventoryBackpack.Instance.CurrentSize, InventoryBackpack.Instance.maxSize);
     }
 }
