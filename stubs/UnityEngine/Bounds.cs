@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine's Bounds: an axis-aligned box.
+namespace UnityEngine
+{
+	public struct Bounds
+	{
+		public Vector3 center;
+		public Vector3 extents;
+
+		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+
+		public Vector3 size { get => extents * 2; set => extents = value * 0.5f; }
+		public Vector3 min => center - extents;
+		public Vector3 max => center + extents;
+	}
+}
