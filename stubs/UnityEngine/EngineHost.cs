@@ -41,7 +41,8 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Runtime.RunFrame();
 		}
 
-		// Button.onClick, else the first EventTrigger entry, of the named active object.
+		// Button.onClick, else the first EventTrigger entry, of the named active object. A button that
+		// is not interactable (or disabled) takes the click and does nothing, as in Unity.
 		public static bool Click(string objectName)
 		{
 			var go = GameObject.Find(objectName);
@@ -52,7 +53,7 @@ namespace UnityEngine
 			// An exception in a listener is logged, as Unity's event system does.
 			try
 			{
-				if (button != null) button.onClick.Invoke();
+				if (button != null) { if (button.interactable && button.enabled) button.onClick.Invoke(); }
 				else trigger.triggers[0].callback.Invoke(new BaseEventData());
 			}
 			catch (Exception e) { Debug.LogException(e); }

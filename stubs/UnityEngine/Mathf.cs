@@ -14,6 +14,12 @@ namespace UnityEngine
 		public static float Round(float f) => (float)Math.Round(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-		public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
+		public static int RoundToInt(float f) => (int)Math.Round(f);
+		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+		public static float Clamp01(float f) => Clamp(f, 0, 1);
+		public static float Min(float a, float b) => a < b ? a : b;
+		public static float Max(float a, float b) => a > b ? a : b;
+		public static int Min(int a, int b) => a < b ? a : b;
+		public static int Max(int a, int b) => a > b ? a : b;
 	}
 }

@@ -27,6 +27,7 @@ namespace UnityEngine.UI
 		public class ButtonClickedEvent : UnityEvent { }
 
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+		public bool interactable = true;
 	}
 
 	public class Slider : MonoBehaviour
