@@ -7,6 +7,8 @@ public class GBNHZshow
 
 	public string LastPlacement { get; private set; }
 
+	internal void Reset() => LastPlacement = null;
+
 	public void Show(string placement)
 	{
 		LastPlacement = placement;

@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine's Canvas and Tree components: they only exist and switch on and off.
+// Stand-in for the Unity engine's Canvas: draws nothing; only switches on and off.
 namespace UnityEngine
 {
 	public class Canvas : Behaviour { }
-
-	public class Tree : Component { }
 }

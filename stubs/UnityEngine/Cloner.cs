@@ -34,14 +34,21 @@ namespace UnityEngine
 
 			var t = clone.transform;
 			var src = source.transform;
-			t.localPositionValue = src.localPositionValue;
-			t.localRotationValue = src.localRotationValue;
-			t.localScaleValue = src.localScaleValue;
-			// Without a position the copied pose is local to the new parent.
+			// Given a parent, the copied pose is local to it; without one the clone takes the original's
+			// world pose.
 			if (parent != null)
 			{
+				t.localPositionValue = src.localPositionValue;
+				t.localRotationValue = src.localRotationValue;
+				t.localScaleValue = src.localScaleValue;
 				t.parentValue = parent;
 				parent.children.Add(t);
+			}
+			else
+			{
+				t.localPositionValue = src.position;
+				t.localRotationValue = src.rotation;
+				t.localScaleValue = src.lossyScale;
 			}
 			if (worldPose)
 			{

@@ -76,14 +76,15 @@ namespace UnityEngine
 
 		public static void AddPersistentListener(UnityEvent ev, UnityAction call) => ev.persistent.Add(call);
 
-		// Destroys the scene objects (prefabs and registrations stay), restarts time and input, reseeds
-		// Random and reloads PlayerPrefs from the folder GAME_DATA_PATH names.
+		// Destroys the scene objects (prefabs and registrations stay), restarts time and input, forgets
+		// the last ad shown, reseeds Random and reloads PlayerPrefs from the folder GAME_DATA_PATH names.
 		public static void Reset()
 		{
 			Runtime.Reset();
 			Time.Reset();
 			Input.Reset();
 			UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.Reset();
+			GBNHZshow.Instance.Reset();
 			Random.Reseed();
 			Application.ResetDataPath();
 			PlayerPrefs.Reload();

@@ -3,6 +3,7 @@
 // Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy, ...), runs frames, destroys at the
 // end of the frame and loads the scenes registered by the host.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -50,7 +51,12 @@ namespace UnityEngine
 			if (!(c is MonoBehaviour)) return;
 			var m = Method(c.GetType(), name);
 			if (m == null || (arg == null && m.GetParameters().Length == 1)) return;
-			try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg }); }
+			try
+			{
+				// A message declared as IEnumerator (such as Start) runs as a coroutine, as in Unity.
+				if (m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg }) is IEnumerator routine)
+					((MonoBehaviour)c).StartCoroutine(routine);
+			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 
