@@ -17,13 +17,7 @@ namespace UnityEngine
 		{
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, copy, new Dictionary<Object, Object>(), true);
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			if (source == null) throw new NotSupportedException("The stand-in instantiates only GameObjects and components.");
 
 			var map = new Dictionary<Object, Object>();
 			var clone = CreateTree(source, map);
