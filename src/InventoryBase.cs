@@ -81,8 +81,15 @@ public abstract class InventoryBase : MonoBehaviour
 			return;
 		}
 		itemsDictionary.Remove(type);
-		Destroy(slot.gameObject);
+		Drop(slot);
 		UpdateEmptyButtons();
+	}
+
+	// Hidden at once (Destroy waits for the frame's end), so the name finds no stale slot.
+	static void Drop(InventoryItem slot)
+	{
+		slot.gameObject.SetActive(false);
+		Destroy(slot.gameObject);
 	}
 
 	public void RemoveItem(ItemType type, int count)
@@ -124,7 +131,7 @@ public abstract class InventoryBase : MonoBehaviour
 	protected void Clear()
 	{
 		foreach (InventoryItem slot in itemsDictionary.Values)
-			Destroy(slot.gameObject);
+			Drop(slot);
 		itemsDictionary.Clear();
 	}
 }

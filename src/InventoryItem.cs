@@ -37,6 +37,7 @@ public class InventoryItem : MonoBehaviour
 		{
 			float part = -1;
 			WeaponController wc = WeaponController.Instance;
+			GameController gc = GameController.Instance;
 			int i = wc != null ? wc.GetNumber(type) : -1;
 			Cloth cloth;
 			if (i >= 0)
@@ -44,7 +45,7 @@ public class InventoryItem : MonoBehaviour
 				Weapon w = wc.GetWeapon(i);
 				part = w.durability / w.durabilityMax;
 			}
-			else if (GameController.Instance.clothController.clothes.TryGetValue(type, out cloth))
+			else if (gc != null && gc.clothController.clothes.TryGetValue(type, out cloth))
 				part = cloth.Durability / cloth.Stats.DurabilityMax;
 			durabilityBar.gameObject.SetActive(part >= 0);
 			if (part >= 0)
