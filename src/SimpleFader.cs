@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Only named by a GameController field.
+/// </summary>
+public class SimpleFader : MonoBehaviour
+{
+}
