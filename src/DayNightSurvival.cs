@@ -93,15 +93,14 @@ public class DayNightSurvival : MonoBehaviour {
 			currentDay++;
 			LootJournal.Instance.AddText(currentDay + " days");
 		}
+		// time is 1 at stime 0 or 360 and 0 at stime 180.
+		time = Mathf.Abs ((stime - 180) / 180);
         dayCounter.text = "DAY " + currentDay;
-        // Reads the time from the previous refresh, since time is recomputed below.
         if (time < 0.5f)
             dayCounter.text += " Night";
         else
             dayCounter.text += " Day";
         transform.rotation = Quaternion.Euler (rx, ry, stime);
-		// time is 1 at stime 0 or 360 and 0 at stime 180.
-		time = Mathf.Abs ((stime - 180) / 180);
 		sun.intensity = time * maxIntensity;
 		sunColor = colorDay * time + colorNight * (1 - time);
 		sun.color = sunColor;

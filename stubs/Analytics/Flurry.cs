@@ -11,7 +11,7 @@ namespace Analytics
 		readonly List<string> records = new List<string>();
 		readonly HashSet<string> timedEvents = new HashSet<string>();
 
-		// One line each: "session ...", "event NAME {k=v, ...}", "begin NAME", "end NAME", "end NAME failed".
+		// One line each: "session ...", "event NAME {k=v, ...}", "begin NAME", "end NAME".
 		public IReadOnlyList<string> Records => records;
 
 		public LogLevel LogLevel { get; private set; }
@@ -33,14 +33,11 @@ namespace Analytics
 			return EventRecordStatus.Recorded;
 		}
 
-		// A timed event never begun is not recorded.
+		// A timed event never begun is not recorded (nor logged).
 		public EventRecordStatus EndLogEvent(string eventName)
 		{
 			if (!timedEvents.Remove(eventName))
-			{
-				Record("end " + eventName + " failed");
 				return EventRecordStatus.Failed;
-			}
 			Record("end " + eventName);
 			return EventRecordStatus.Recorded;
 		}

@@ -107,7 +107,14 @@ namespace UnityEngine
 		static bool Copy(object value, Dictionary<Object, Object> map, out object copy)
 		{
 			copy = value;
-			if (value == null || value is string || value is Delegate) return true;
+			if (value == null || value is string) return true;
+			// A listener on a part of the cloned hierarchy calls the clone's part, as Unity's persistent calls do.
+			if (value is Delegate d)
+			{
+				if (d.Target is Object target && map.TryGetValue(target, out var mappedTarget))
+					copy = Delegate.CreateDelegate(d.GetType(), mappedTarget, d.Method);
+				return true;
+			}
 			if (value is Object o)
 			{
 				if (map.TryGetValue(o, out var mapped)) copy = mapped;
