@@ -28,8 +28,30 @@ public static partial class GameScene
 		RegisterParts();
 	}
 
-	static partial void RegisterParts();
-	static partial void BuildParts();
+	// The parts of the scene that the jobs add, one file each (GameScene.<Part>.cs): prefabs are
+	// registered once, the objects are built with the scene after the core.
+	static void RegisterParts()
+	{
+		RegisterGathering(); RegisterCrafting(); RegisterSurvival(); RegisterWeapons(); RegisterSaving(); RegisterWorld();
+	}
+
+	static void BuildParts()
+	{
+		BuildGathering(); BuildCrafting(); BuildSurvival(); BuildWeapons(); BuildSaving(); BuildWorld();
+	}
+
+	static partial void RegisterGathering();
+	static partial void BuildGathering();
+	static partial void RegisterCrafting();
+	static partial void BuildCrafting();
+	static partial void RegisterSurvival();
+	static partial void BuildSurvival();
+	static partial void RegisterWeapons();
+	static partial void BuildWeapons();
+	static partial void RegisterSaving();
+	static partial void BuildSaving();
+	static partial void RegisterWorld();
+	static partial void BuildWorld();
 
 	// Each build item of the table gets a placeable prefab: a mesh for Creator's preview, a solid box,
 	// and the Tree tag on layer 8 that Creator checks so two builds do not stand in one spot.

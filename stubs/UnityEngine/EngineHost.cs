@@ -43,9 +43,13 @@ namespace UnityEngine
 
 		// Button.onClick, else the first EventTrigger entry, of the named active object. A button that
 		// is not interactable (or disabled) takes the click and does nothing, as in Unity.
+		// "NAME#i" clicks the i-th active object of that name (rows made from one prefab share a name).
 		public static bool Click(string objectName)
 		{
-			var go = GameObject.Find(objectName);
+			var parts = objectName.Split('#');
+			var go = parts.Length == 2 && int.TryParse(parts[1], out var i)
+				? Runtime.ActiveObjects().Where(g => g.name == parts[0]).ElementAtOrDefault(i)
+				: GameObject.Find(objectName);
 			if (go == null) return false;
 			var button = go.GetComponent<Button>();
 			var trigger = go.GetComponent<EventTrigger>();
