@@ -793,7 +793,7 @@ public class GameController : MonoBehaviour
 			if (clothController.weared.ContainsKey (wear.slot) && (wear.slot == Slot.bag )) {
 				Cloth cl = clothController.weared [Slot.bag];
 				if (cl.Stats.BagSlotAdd < wear.BagSlotAdd) {
-					ConsumeItem (cl.Stats.type);
+					LootTheItem (cl.Stats.type);
 					clothController.RemoveCloth (wear);
 					// Removes the old bag's bonuses before the block below adds the new ones.
 					playerData.ChangeMaxStats(-cl.Stats.AddHealth,-cl.Stats.AddEnergy,-cl.Stats.AddWarm,-cl.Stats.WarmCoaf, 0, -cl.Stats.BagSlotAdd);
