@@ -57,12 +57,12 @@ public class MeleeWeapon : Weapon
                 if (tController != null)
                 {
                     isMiss = false;
-                    var wood = baseDamage * damageCoefWood;
-                    var stone = baseDamage * damageCoefStone;
-                    var iron = baseDamage * damageCoefIron;
-                    var ice = baseDamage * damageCoefIce;
-                    var stones = baseDamage * damageCoefObsidian;
-                    var bones = baseDamage * damageCoefBone;
+                    var wood = baseDamage * resourcesCoafWood;
+                    var stone = baseDamage * resourcesCoafStone;
+                    var iron = baseDamage * resourcesCoafIron;
+                    var ice = baseDamage * resourcesCoafIce;
+                    var stones = baseDamage * resourcesCoafObsidian;
+                    var bones = baseDamage * resourcesCoafBone;
                     // Each tree armor class scales the matching material damage and the results
                     // are summed.
                     var dmg = tController.ArmorClassWood * wood + tController.ArmorClassStone * stone +

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's Rigidbody: keeps a velocity that forces change, drag slows and
-// each physics step moves the transform by; no gravity and no contact response.
+// Stand-in for the Unity engine's Rigidbody: keeps a velocity that forces (and an enabled
+// ConstantForce each step) change, drag slows and each physics step moves the transform by; no
+// gravity and no contact response.
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
@@ -43,6 +44,8 @@ namespace UnityEngine
 		internal void Step(float dt)
 		{
 			if (isKinematic) return;
+			var cf = GetComponent<ConstantForce>();
+			if (cf != null && cf.enabled) velocity += (cf.force + transform.rotation * cf.relativeForce) * (dt / mass);
 			velocity *= System.Math.Max(0, 1 - drag * dt);
 			transform.position += velocity * dt;
 			float speed = angularVelocity.magnitude;
