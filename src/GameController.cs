@@ -266,6 +266,7 @@ public class GameController : MonoBehaviour
 		playerData.waterCurrent = playerData.waterMax;
 		playerData.oxygenCurrent = playerData.oxygenMax;
 		playerData.fulnessCurrent = playerData.fulnessMax;
+		playerData.warmcurrent = playerData.warmmax;
 		playerData.redEffectAnimator.SetFloat ("Health",playerData.healthCurrent);
 		ShowJOY (); 
 		Time.timeScale = 1.0f;

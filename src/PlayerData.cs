@@ -135,6 +135,8 @@ public class PlayerData : MonoBehaviour
 		energyMax += energy;
 		maxEnergyMax += energy;
 		energyCurrent = Mathf.Min(energyCurrent, energyMax);
+		// Keeps the cap (and energy under it) within a lowered maxEnergyMax.
+		ChangeMaxEnergy(maxEnergyCurrent);
 		warmmax += warm;
 		warmcurrent = Mathf.Min(warmcurrent, warmmax);
 		this.warmCoaf += warmCoaf;
@@ -209,8 +211,8 @@ public class PlayerData : MonoBehaviour
 		Debug.Log("Player died: " + source);
 		var gc = GameController.Instance;
 		gc.ScreenLose.SetActive(true);
-		if (gameState != GameState.Pause)
-			gc.SetPause(true);
+		// Paused as RecurrectPlayer undoes it (timeScale only, not SetPause's sounds).
+		Time.timeScale = 0;
 		gc.HideJOY();
 		gc.playerController.isActive = false;
 		gameState = GameState.Lose;
