@@ -29,6 +29,11 @@ public static class Commands
 			case "goto":
 				Goto(rest, output);
 				break;
+			case "slide":
+				var slider = GameObject.Find(words[1])?.GetComponent<Slider>();
+				if (slider != null) slider.value = Number(words[2]);
+				output.WriteLine(slider != null ? "slid " + words[1] + " to " + words[2] : "no active slider " + words[1]);
+				break;
 			case "mouse":
 				EngineHost.SetMouse(int.Parse(words[1]), Number(words[2]), Number(words[3]));
 				break;

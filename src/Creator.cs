@@ -175,7 +175,7 @@ public class Creator : MonoBehaviour {
 			GameController.Instance.missionController.CheckEvent(Quest.CraftWall);
 		}
 
-		if (objtype == ItemType.BFloor || objtype == ItemType.BFloor1 || objtype == ItemType.BFloor2) {
+		if (objtype == ItemType.BRoof || objtype == ItemType.BRoofS) {
 			GameController.Instance.missionController.CheckEvent(Quest.CraftRoof);
 		}
 

@@ -67,6 +67,7 @@ public class RecipesWindow : MonoBehaviour
                 break;
             }
         }
+		GameController.Instance.playerData.recList = rectype;
 		DeleteChildrens(recipesGridTrf);
 		// isInitialized is never set, so the list is rebuilt on every call; items are destroyed
 		// first to avoid duplicates.
