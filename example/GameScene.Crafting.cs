@@ -37,6 +37,8 @@ public static partial class GameScene
 		Box(spot, size, true, center).enabled = false;
 	}
 
+	// A pickup beside the start with what the first recipes need; a count above the backpack's free
+	// slots would be skipped by LootTheItem.
 	static partial void BuildCrafting()
 	{
 		var supplies = Obj("Supplies", world, new Vector3(8, 2, 0));

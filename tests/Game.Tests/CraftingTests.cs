@@ -7,7 +7,7 @@ using Xunit;
 public class CraftingTests : GameTest
 {
 	static RecipeDetails Details => RecipeDetails.Instance;
-	static SkillController Skills_ => SkillController.Instance;
+	static SkillController Skill => SkillController.Instance;
 	static int Count(ItemType type) => InventoryBackpack.Instance.GetItemCount(type);
 	static void Give(ItemType type, int count) => Game.LootTheItem(type, count, true);
 	static RecipeItem Row(string name) => RecipesWindow.Instance.recipeItems.Find(r => r.text.text.StartsWith(name + " LVL"));
@@ -46,7 +46,7 @@ public class CraftingTests : GameTest
 		Assert.Equal(1, Count(ItemType.Knife));
 		Assert.Equal(18, Count(ItemType.Stone));
 		Assert.Equal(19, Count(ItemType.Wood));
-		Assert.Equal(2, Skills_.GetSkill(Skills.Crafting).steps);
+		Assert.Equal(2, Skill.GetSkill(Skills.Crafting).steps);
 		Assert.Equal(scores + 5, Player.scores);
 		Assert.Equal(1, Checks(1, Quest.CraftKnife));
 	}
@@ -190,7 +190,7 @@ public class CraftingTests : GameTest
 		Run("click ButtonArmor", "click Grass Hat LVL 1RecipeRow(Clone)", "click ButtonCraftItem", "frames 190");
 		Assert.Equal(1, Count(ItemType.YHat));
 		Assert.Equal(95f, sewing.durability, 3);
-		Assert.Equal(2, Skills_.GetSkill(Skills.Clothier).steps);
+		Assert.Equal(2, Skill.GetSkill(Skills.Clothier).steps);
 		sewing.durability = 3;
 		Run("click ButtonCraftItem", "frames 190");
 		Assert.Equal(2, Count(ItemType.YHat));
@@ -238,16 +238,16 @@ public class CraftingTests : GameTest
 		Assert.Equal(13, EngineHost.AllObjects.Count(g => g.name == "SkillRow(Clone)" && g.activeInHierarchy));
 		Assert.Contains("FreeSkills: Skill points: 1", Run("show SkillWindow"));
 		Run("click SkillRow(Clone)#3", "click SkillRow(Clone)#3");
-		var crafting = Skills_.GetSkill(Skills.Crafting);
+		var crafting = Skill.GetSkill(Skills.Crafting);
 		Assert.Equal((1, 0), (crafting.level, crafting.steps));
-		Assert.Equal(0, Skills_.availibleSkills);
+		Assert.Equal(0, Skill.availibleSkills);
 		Assert.Contains("Level: 1\n  Text: 0/15", Run("show SkillWindow").Replace("\r", ""));
 
-		Skills_.AddHealth(0.3f);
-		Skills_.AddEnergy(1);
-		Skills_.AddStarve(0.25f);
+		Skill.AddHealth(0.3f);
+		Skill.AddEnergy(1);
+		Skill.AddStarve(0.25f);
 		Assert.Equal((110f, 110f, 110f), (Player.healthMax, Player.energyMax, Player.fulnessMax));
-		Assert.Equal(5, Skills_.GetSkill(Skills.Health).steps);
+		Assert.Equal(5, Skill.GetSkill(Skills.Health).steps);
 		Assert.Contains("HealthStat: 100/110", Run("click ButtonCloseSkills", "click ButtonSkills", "show SkillWindow"));
 	}
 
@@ -255,15 +255,15 @@ public class CraftingTests : GameTest
 	public void StepsLevelUpOnceACallWithCarryOverUpToTen()
 	{
 		StartPlaying();
-		var cooking = Skills_.GetSkill(Skills.Cooking);
+		var cooking = Skill.GetSkill(Skills.Cooking);
 		cooking.level = 2;
 		cooking.steps = 20;
-		Skills_.AddStep(Skills.Cooking, 10);
+		Skill.AddStep(Skills.Cooking, 10);
 		Assert.Equal((3, 5), (cooking.level, cooking.steps));
-		Skills_.AddStep(Skills.Cooking, 100);
+		Skill.AddStep(Skills.Cooking, 100);
 		Assert.Equal((4, 65), (cooking.level, cooking.steps));
 		cooking.level = 10;
-		Skills_.AddStep(Skills.Cooking, 300);
+		Skill.AddStep(Skills.Cooking, 300);
 		Assert.Equal((10, 365), (cooking.level, cooking.steps));
 	}
 
@@ -273,13 +273,13 @@ public class CraftingTests : GameTest
 		StartPlaying();
 		var loot = new List<Loot> { new Loot { item = ItemType.Wood, minCount = 3, maxCount = 3 }, new Loot { item = ItemType.Stone, minCount = 2, maxCount = 2 } };
 		for (int i = 0; i < 20; i++)
-			Assert.Empty(Skills_.ReturnLoot(loot, Skills.Lumbering));
+			Assert.Empty(Skill.ReturnLoot(loot, Skills.Lumbering));
 
-		Skills_.GetSkill(Skills.Lumbering).level = 7;
+		Skill.GetSkill(Skills.Lumbering).level = 7;
 		int most = 0;
 		for (int i = 0; i < 100; i++)
 		{
-			var bonus = Skills_.ReturnLoot(loot, Skills.Lumbering);
+			var bonus = Skill.ReturnLoot(loot, Skills.Lumbering);
 			Assert.Equal(bonus.Count, bonus.Select(l => l.item).Distinct().Count());
 			Assert.All(bonus, l => Assert.Equal(l.minCount, l.maxCount));
 			int total = bonus.Sum(l => l.minCount);
