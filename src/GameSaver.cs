@@ -78,14 +78,6 @@ public class GameSaver : MonoBehaviour
 			weaponController.weapons[i].durability = PlayerPrefs.GetFloat("WeaponDurability"+i,weaponController.weapons[i].durabilityMax);
 			weaponController.weapons[i].isEnchanted = PlayerPrefs.GetInt("WeaponEnchanted"+i,0)==1;
 		}
-		int j=0;
-		// Cloth durability keys are indexed by enumeration order of the dictionary values, so save
-		// and load must walk the same dictionary in the same order.
-		foreach (var cl in clothController.clothes.Values)
-		{
-			cl.Durability = PlayerPrefs.GetFloat("ClothDurability"+j, cl.Stats.DurabilityMax);
-			j++;
-		}
 		foreach (SkillController.Skill s in skillController.skills)
 		{
 			s.level = PlayerPrefs.GetInt("skill"+s.skillType.ToString()+"Level", 0);
@@ -163,6 +155,14 @@ public class GameSaver : MonoBehaviour
 			}
 		}
 		
+		int j=0;
+		// Cloth durability keys follow the worn clothes in slot order, so they are read once the
+		// saved clothes are worn again.
+		foreach (var cl in new SortedDictionary<Slot, Cloth>(clothController.weared).Values)
+		{
+			cl.Durability = PlayerPrefs.GetFloat("ClothDurability"+j, cl.Stats.DurabilityMax);
+			j++;
+		}
 		// Armor is recomputed after all worn items are loaded.
 		clothController.UpdateArmor();
 		
@@ -189,6 +189,8 @@ public class GameSaver : MonoBehaviour
 		//InventoryHotPanel
 		var invHotPan = InventoryHotPanel.Instance;
 		var hotcount = PlayerPrefs.GetInt ("FastAccessCount", 0);
+		// Looting the items back filled the bar in item order; it is emptied for the saved one.
+		invHotPan.Clear();
 		for (int i=0; i<hotcount; i++)
 		{
 			ItemType t = (ItemType)PlayerPrefs.GetInt("FastAccess"+i.ToString(), 0);
@@ -249,7 +251,7 @@ public class GameSaver : MonoBehaviour
 			PlayerPrefs.SetInt("WeaponEnchanted"+i, weaponController.weapons[i].isEnchanted ? 1:0);
 		}
 		int j=0;
-		foreach (var cl in clothController.clothes.Values)
+		foreach (var cl in new SortedDictionary<Slot, Cloth>(clothController.weared).Values)
 		{
 			PlayerPrefs.SetFloat("ClothDurability"+j, cl.Durability);
 			j++;

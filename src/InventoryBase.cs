@@ -128,7 +128,7 @@ public abstract class InventoryBase : MonoBehaviour
 	/// <summary>
 	/// Removes every slot.
 	/// </summary>
-	protected void Clear()
+	public void Clear()
 	{
 		foreach (InventoryItem slot in itemsDictionary.Values)
 			Drop(slot);

@@ -15,16 +15,13 @@ public class MapaPosition : MonoBehaviour {
     public float ky = 0.54210526f;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         tr = base.GetComponent<UnityEngine.UI.Image>().transform;
         tr = this.transform;
         // Requires an object named "FPSController" in the scene; without it pltr stays null.
         pltr = GameObject.Find("FPSController").transform;
 	}
 	
-    /// <summary>
-    /// OnEnable can run before Start, when tr and pltr are not yet assigned.
-    /// </summary>
     void OnEnable()
     {
         tr.localPosition = new Vector3(pltr.position.x * kx + cx, pltr.position.z * ky + cy,0);

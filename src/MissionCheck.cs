@@ -86,8 +86,7 @@ public class MissionCheck : MonoBehaviour
         int a = 0;
         int PO = 0;
         int spawnPointint = 0;
-        // Each loop takes a point with about half chance, or the point reached when the counter
-        // equals the group size.
+        // Each loop takes a point with about half chance, or the group's last point.
         while (m < encountersNeed)
         {            
             if (Random.Range(0, 100) > 50)
@@ -95,20 +94,20 @@ public class MissionCheck : MonoBehaviour
                 spawnobjects[a].transform.position = spawnPoints[PO].transform.position;
                 a++;
                 m++;
-                // Rewinds PO to the group start then skips the group; reading pointCount[a] after
-                // the last object needs one more entry than encountersNeed.
-                PO -= spawnPointint;
-                PO += pointCount[a];
-                spawnPointint = 0;
+                // Rewinds PO to the group start then skips the group just used; both counters step
+                // once more below, onto the next group's first point.
+                PO -= spawnPointint + 1;
+                PO += pointCount[a - 1];
+                spawnPointint = -1;
             }
-            else if (spawnPointint == pointCount[a])
+            else if (spawnPointint == pointCount[a] - 1)
             {
                 spawnobjects[a].transform.position = spawnPoints[PO].transform.position;
                 a++;
                 m++;
-                PO -= spawnPointint;
-                PO += pointCount[a];
-                spawnPointint = 0;
+                PO -= spawnPointint + 1;
+                PO += pointCount[a - 1];
+                spawnPointint = -1;
             }
             spawnPointint++;
             PO++;            
@@ -134,12 +133,13 @@ public class MissionCheck : MonoBehaviour
     }
 
     /// <summary>
-    /// Triggered from Update when encounters equals encountersNeed; resetting encounters stops it
-    /// repeating.
+    /// Triggered from Update when encounters equals encountersNeed; resetting encounters, saved
+    /// count too, stops it repeating.
     /// </summary>
     public void WinTrig()
     {
         encounters = 0;
+        PlayerPrefs.SetInt("Encounter", encounters);
         Win = true;
         WinScreen.SetActive(true);
         GameController.Instance.SetPause(true);

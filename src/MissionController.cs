@@ -36,8 +36,13 @@ public class MissionController : MonoBehaviour
 		freeMissions = table.freeMissions;
 	}
 
+	// Quest events count from the first Update on: GameSaver.LoadAll loots the saved items back in
+	// GameController.Start, and those are no new events.
+	bool counting;
+
 	void Update()
 	{
+		counting = true;
 		// The counts are loaded in GameController.Start, so the open window refreshes itself.
 		GameObject window = GameController.Instance.missionWindow;
 		if (window != null && window.activeInHierarchy)
@@ -46,6 +51,8 @@ public class MissionController : MonoBehaviour
 
 	public void CheckEvent(Quest quest)
 	{
+		if (!counting)
+			return;
 		if (currentMissionNumber < missions.Count && Advance(missions[currentMissionNumber], quest))
 		{
 			Mission mission = missions[currentMissionNumber];
@@ -59,8 +66,8 @@ public class MissionController : MonoBehaviour
 		{
 			if (Advance(mission, quest))
 			{
-				Reward(mission);
-				LootJournal.Instance.AddText(mission.title + " done: +" + mission.xp + " XP +" + mission.money);
+				LootJournal.Instance.AddText(mission.title + " done");
+				GameController.Instance.OpenSmallPointWindow(mission.xp, mission.money);
 			}
 		}
 		UpdateWindow();
