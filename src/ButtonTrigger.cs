@@ -75,7 +75,7 @@ public class ButtonTrigger : MonoBehaviour {
 			onTapAction = delegate {
 				tapEvent.Invoke ();
 			};
-			exitTriggerEvent.Invoke ();
+			enterTriggerEvent.Invoke ();
 			button.gameObject.SetActive (true);
 			// Assumes the EventTrigger has at least one entry; the tap listener goes on the first.
 			button.triggers[0].callback.AddListener (onTapAction);

@@ -126,9 +126,8 @@ public class GradeGenerator : MonoBehaviour {
 		// Fails on an empty list, so every grade tier used must have at least one item.
 		res.item = list [Random.Range (0, list.Count)];
 		res.name = res.item.ToString ();
-		// Unity's int Random.Range excludes max, so 2..8 yields 2 to 7 and 1..2 always yields 1;
-		// min and max equal give min.
-		res.maxCount = Random.Range (min, max);
+		// From min to max, both included.
+		res.maxCount = Random.Range (min, max + 1);
 		res.minCount = res.maxCount;
 
 		return res;

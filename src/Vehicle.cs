@@ -52,6 +52,7 @@ public class Vehicle : MonoBehaviour {
         player.GetComponent<Rigidbody>().useGravity = true;
         player.GetComponent<CharacterController>().enabled = true;
         player.GetComponent<FirstPersonController>().enabled = true;
+        player.position = outVehiclePosition.position;
     }
 
     public virtual void SetPlayerTransform() {

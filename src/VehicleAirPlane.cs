@@ -40,7 +40,7 @@ public class VehicleAirplane : MonoBehaviour {
         inAirplane = false;
         pltr.GetComponent<Rigidbody>().useGravity = true;
         pltr.GetComponent<FirstPersonController>().m_UseHeadBob = true;
-        pltr.GetComponent<CharacterController>().enabled = false;
+        pltr.GetComponent<CharacterController>().enabled = true;
         // The button is hidden by scaling rather than deactivating, so it stays active.
         // GameObject.Find in Awake only finds active objects.
         btn.transform.localScale = new Vector3(0,0,0);
