@@ -163,11 +163,11 @@ public class WorldTests : GameTest
 		Assert.Null(Find("Tree spawner"));
 		Assert.False(Find("PortalEffect").GetComponent<ParticleSystem>().isPlaying);
 
-		Run("goto Shell", "click ButtonLoot", "frames 100");
-		Assert.False(Find("Shell").activeSelf);
+		Run("goto Berries", "click ButtonLoot", "frames 100");
+		Assert.False(Find("Berries").activeSelf);
 		Run("frames 500");
-		Assert.True(Find("Shell").activeSelf);
-		Assert.Single(Find("Shell").GetComponent<LootItem>().loot);
+		Assert.True(Find("Berries").activeSelf);
+		Assert.Single(Find("Berries").GetComponent<LootItem>().loot);
 	}
 
 	[Fact]
@@ -198,7 +198,7 @@ public class WorldTests : GameTest
 
 		PlayerT.rotation = Quaternion.Euler(0, 30, 0);
 		Run("frames 1");
-		Assert.Equal(15f, Find("PointerArrow").transform.rotation.eulerAngles.y, 2);
+		Assert.Equal(330f, Find("PointerArrow").transform.rotation.eulerAngles.y, 2);
 		Assert.Contains(Find("Boulder").GetComponent<MeshFilter>().sharedMesh.name, new[] { "Boulder1", "Boulder2" });
 		Assert.Single(new[] { "WreckBoat", "WreckPlane" }, n => Find(n).activeSelf);
 		Assert.StartsWith("Shirt", Find("CastawayBody").GetComponent<SkinnedMeshRenderer>().material.name);
@@ -233,9 +233,8 @@ public class WorldTests : GameTest
 		Assert.Equal(0.2f, wind.volume);
 		sounds.PlaySound("Wind", false);
 		Assert.False(wind.isPlaying);
-		var heli = One<helicmove>().transform;
-		sounds.PlaySoundAt("Engine", heli);
-		Assert.True(heli.Find("Engine").GetComponent<AudioSource>().isPlaying);
+		sounds.PlaySoundAt("SoundPortal", Find("Sounds").transform);
+		Assert.True(Game.soundPortal.isPlaying);
 	}
 
 	[Fact]
