@@ -16,9 +16,9 @@ public static partial class GameScene
 	static partial void RegisterWorld()
 	{
 		EngineHost.RegisterScene("sdk", BuildSdk);
-		bushPrefab = Resource("Bush", ResourceType.Bush, ItemType.Stick);
-		treePrefab = Resource("Tree", ResourceType.Tree, ItemType.Wood);
-		rockPrefab = Resource("Rock", ResourceType.Stone, ItemType.Stone);
+		bushPrefab = Resource("WildBush", ResourceType.Bush, ItemType.Stick);
+		treePrefab = Resource("WildTree", ResourceType.Tree, ItemType.Wood);
+		rockPrefab = Resource("WildRock", ResourceType.Stone, ItemType.Stone);
 		(spawnerPrefab = EngineHost.CreatePrefab("Spawner")).AddComponent<ResourceSpawner>();
 
 		var heli = (heliPrefab = EngineHost.CreatePrefab("Helicopter")).transform;
@@ -156,7 +156,7 @@ public static partial class GameScene
 		gc.trees = gc.palms = new[] { treePrefab };
 		gc.rocks = gc.irons = gc.ices = gc.obsidians = gc.crystals = new[] { rockPrefab };
 		if (gc.deathParticlePrefab == null) gc.deathParticlePrefab = deathPrefab;
-		Place(bushPrefab, "Bush", new Vector3(15, 1.5f, 15));
+		Place(bushPrefab, "WildBush", new Vector3(15, 1.5f, 15));
 		Obj("Tree spawner", world, new Vector3(25, 1, -15)).AddComponent<ResourceSpawner>().type = ResourceType.Tree;
 		Place(treePrefab, "FarTree", new Vector3(320, 1, 0));
 		var opt = Obj("TreeOptimizer", player.transform).AddComponent<TreeOptimizer>();

@@ -147,19 +147,19 @@ public class WorldTests : GameTest
 		Assert.True(Find("ButtonClimb").activeSelf);
 		Assert.Null(Find("FloatedLine(Clone)"));
 
-		Run("goto Bush", "click ButtonLoot", "frames 100");
-		Assert.Null(Find("Bush"));
+		Run("goto WildBush", "click ButtonLoot", "frames 100");
+		Assert.Null(Find("WildBush"));
 		Run("click ButtonPortals", "click ButtonTeleport", "frames 1");
 		Assert.False(Find("PortalMenu").activeSelf);
 		Assert.True(Find("PortalEffect").GetComponent<ParticleSystem>().isPlaying);
 		Assert.True(Find("PortalFlash").GetComponent<Image>().color.a > 0.9f);
 		Run("frames 90");
 		Assert.Equal(0, Find("PortalFlash").GetComponent<Image>().color.a);
-		Assert.Null(Find("Bush(Clone)"));
+		Assert.Null(Find("WildBush(Clone)"));
 		Run("frames 20");
 		Near(At("Portal"), PlayerT.position);
-		Assert.NotNull(Find("Bush(Clone)"));
-		Assert.NotNull(Find("Tree(Clone)"));
+		Assert.NotNull(Find("WildBush(Clone)"));
+		Assert.NotNull(Find("WildTree(Clone)"));
 		Assert.Null(Find("Tree spawner"));
 		Assert.False(Find("PortalEffect").GetComponent<ParticleSystem>().isPlaying);
 
@@ -204,7 +204,7 @@ public class WorldTests : GameTest
 		Assert.StartsWith("Shirt", Find("CastawayBody").GetComponent<SkinnedMeshRenderer>().material.name);
 		One<ChangeObjectToPrefab>().doIt = true;
 		Run("frames 1");
-		Assert.All(Find("OldTrees").GetComponentsInChildren<TreeController>(), t => Assert.Equal("Tree", t.name));
+		Assert.All(Find("OldTrees").GetComponentsInChildren<TreeController>(), t => Assert.Equal("WildTree", t.name));
 		Assert.Equal(2, Find("OldTrees").transform.childCount);
 
 		var particles = Object.Instantiate(Game.deathParticlePrefab);
@@ -241,7 +241,7 @@ public class WorldTests : GameTest
 	public void GenerateLootRollsEachTierWithinItsRange()
 	{
 		itemsGrade Tier(Loot l) => ItemsSetup.Instance.GetStats(l.item).Grade;
-		// Per grade: the low entries (always, or at most 1), then at most normal and rare entries.
+		// Per grade: the fewest and most low entries, the most normal and the most rare entries.
 		var slots = new Dictionary<itemsGrade, int[]>
 		{
 			[itemsGrade.Map] = new[] { 0, 1, 1, 1 }, [itemsGrade.Low] = new[] { 2, 2, 1, 0 },
@@ -280,7 +280,7 @@ public class WorldTests : GameTest
 	public void FlurryLogsTheGameAndTheSdkSceneLoadsAndPaintsTheFog()
 	{
 		StartPlaying();
-		Run("goto Bush", "click ButtonLoot", "frames 100");
+		Run("goto WildBush", "click ButtonLoot", "frames 100");
 		Player.PlayerXPAdd(Player.playerXPtogetLVL);
 		var log = MonoSingleton<Flurry>.Instance.Records;
 		Assert.Contains("event event {Harvest Item=Stick}", log);
