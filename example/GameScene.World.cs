@@ -114,7 +114,7 @@ public static partial class GameScene
 		Zone("GreenIsland", IslandZoneType.Green, new Vector3(150, 0, 150), 30);
 
 		var car = Ride<VehicleCar>("Car", new Vector3(20, 1.5f, 20), 10, 1);
-		var plane = Ride<VehicleAirplane>("Airplane", new Vector3(-20, 1.5f, 20), 20, 50);
+		var plane = Ride<VehicleAirplane>("Airplane", new Vector3(-40, 1.5f, 35), 20, 50);
 		Obj("Propeller", plane.transform, Vector3.forward).AddComponent<rotate>();
 		// Both find it by name in Awake, so it stays active; they hide it by its scale.
 		Btn("ButtonExitFromVehicle", hud, car.SetInCarFalse, plane.SetInCarFalse).transform.localScale = Vector3.zero;
