@@ -120,6 +120,7 @@ public class SurvivalTests : GameTest
 		Assert.Equal(under.fogColorUnder, RenderSettings.fogColor);
 		Assert.Contains("OxygenBar active", Run("show OxygenBar"));
 		Assert.True(Player.oxygenCurrent < 92);
+		Assert.Contains("TextOxygen: " + (int)(Player.oxygenCurrent + 0.5f) + "/100", Run("show Stats"));
 		Assert.True(under.GetComponent<AudioSource>().isPlaying);
 		Assert.False(Game.soundMain.isPlaying);
 		Assert.Equal((0f, 0.45f), (land.volume, sea.volume));
