@@ -41,11 +41,7 @@ public static partial class GameScene
 	// slots would be skipped by LootTheItem.
 	static partial void BuildCrafting()
 	{
-		var supplies = Obj("Supplies", world, new Vector3(8, 2, 0));
-		Box(supplies, new Vector3(2, 2, 2), true);
-		var loot = supplies.AddComponent<LootItem>();
-		loot.skill = Skills.Squirrel;
-		foreach (var (type, count) in new[] { (ItemType.Wood, 20), (ItemType.Stone, 20), (ItemType.Fiber, 12), (ItemType.Bone, 2), (ItemType.Meat, 2) })
-			loot.loot.Add(new Loot { item = type, minCount = count, maxCount = count });
+		Pickup("Supplies", new Vector3(8, 2, 0), 0, Skills.Squirrel, false, (ItemType.Wood, 20, 20), (ItemType.Stone, 20, 20),
+			(ItemType.Fiber, 12, 12), (ItemType.Bone, 2, 2), (ItemType.Meat, 2, 2));
 	}
 }

@@ -1,6 +1,5 @@
 // The scene's part for weapons and hunting: the bow's arrow, the metal trap's build prefab, the
 // animals, a tree and a rock to hit, the enchantment glow, and a weapon crate to loot the weapons from.
-using System.Collections.Generic;
 using UnityEngine;
 using static Kit;
 
@@ -52,24 +51,18 @@ public static partial class GameScene
 		glow.AddComponent<MagicWeaponParticles>();
 		Obj("sndTrap", world).AddComponent<AudioSource>();
 
-		Animal("Boar", new Vector3(10, 2, 20), 30, (ItemType.Meat, 2), (ItemType.Leather, 1));
-		Animal("Deer", new Vector3(-10, 2, 20), 40, (ItemType.Meat, 3), (ItemType.Bone, 1));
+		Animal("Boar", new Vector3(10, 2, 20), 30, (ItemType.Meat, 2, 2), (ItemType.Leather, 1, 1));
+		Animal("Deer", new Vector3(-10, 2, 20), 40, (ItemType.Meat, 3, 3), (ItemType.Bone, 1, 1));
 		Resource("Tree", new Vector3(20, 3, -10), Skills.Lumbering, ItemType.Wood).ArmorClassWood = 1;
 		Resource("Rock", new Vector3(-20, 1.5f, -10), Skills.Mining, ItemType.Stone).ArmorClassStone = 1;
 
-		// Made inactive so Awake sees the Inspector values (health, loot).
-		var crate = Obj("WeaponCrate", world, new Vector3(0, 2, -20), false);
-		Box(crate, new Vector3(2, 2, 2), true);
-		var items = crate.AddComponent<LootItem>();
-		items.skill = Skills.Squirrel;
-		foreach (var type in new[] { ItemType.Knife, ItemType.Axe, ItemType.PickAxe, ItemType.Sword, ItemType.Bow, ItemType.BMetalTrap })
-			items.loot.Add(new Loot { item = type, minCount = 1, maxCount = 1 });
-		crate.SetActive(true);
+		Pickup("WeaponCrate", new Vector3(0, 2, -20), 0, Skills.Squirrel, false, (ItemType.Knife, 1, 1), (ItemType.Axe, 1, 1),
+			(ItemType.PickAxe, 1, 1), (ItemType.Sword, 1, 1), (ItemType.Bow, 1, 1), (ItemType.BMetalTrap, 1, 1));
 	}
 
 	// An animal 2 units tall (it meets the camera's aim and the melee trigger) whose carcass is
 	// looted through its trigger, off while it lives.
-	static void Animal(string name, Vector3 position, float health, params (ItemType item, int count)[] loot)
+	static void Animal(string name, Vector3 position, float health, params (ItemType item, int min, int max)[] loot)
 	{
 		var go = Obj(name, world, position, false);
 		go.tag = "Animal";
@@ -77,8 +70,7 @@ public static partial class GameScene
 		Box(go, new Vector3(3, 2, 3), true);
 		var carcass = go.AddComponent<LootItem>();
 		carcass.skill = Skills.Hunting;
-		foreach (var l in loot)
-			carcass.loot.Add(new Loot { item = l.item, minCount = l.count, maxCount = l.count });
+		carcass.loot = Loots(loot);
 		go.AddComponent<BotController>().healthMax = health;
 		go.SetActive(true);
 	}
@@ -89,7 +81,7 @@ public static partial class GameScene
 		Box(go, new Vector3(1, 4, 1));
 		var tree = go.AddComponent<TreeController>();
 		tree.skill = skill;
-		tree.loot = new List<Loot> { new Loot { item = item, minCount = 3, maxCount = 3 } };
+		tree.loot = Loots((item, 3, 3));
 		return tree;
 	}
 }

@@ -48,7 +48,7 @@ public static partial class GameScene
 	{
 		var go = EngineHost.CreatePrefab(name);
 		go.AddComponent<ResourceListener>().type = type;
-		var loot = new List<Loot> { new Loot { item = item, minCount = 2, maxCount = 2, name = item.ToString() } };
+		var loot = Loots((item, 2, 2));
 		if (type == ResourceType.Bush)
 		{
 			Box(go, Vector3.one * 2, true);
@@ -72,11 +72,6 @@ public static partial class GameScene
 		go.name = name;
 		go.transform.position = at;
 		return go;
-	}
-
-	static void On(UnityEvent ev, params UnityAction[] calls)
-	{
-		foreach (var call in calls) EngineHost.AddPersistentListener(ev, call);
 	}
 
 	// A trigger box with a ButtonTrigger showing the touch button.

@@ -3,7 +3,6 @@
 // materials). The parts each job needs beyond the core live in the GameScene.*.cs files.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -19,7 +18,7 @@ public static partial class GameScene
 	static Transform canvas, hud, world;
 	static GameObject player, cam;
 	// The game's item table, for the parts of the scene made per item (weapons, build prefabs).
-	static readonly ItemsSetup.Tables items = JsonUtility.FromJson<ItemsSetup.Tables>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "items.json")));
+	static readonly ItemsSetup.Tables items = JsonUtility.FromJson<ItemsSetup.Tables>(Resources.Load<TextAsset>("items").text);
 
 	public static void Register()
 	{
