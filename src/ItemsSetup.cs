@@ -17,9 +17,11 @@ public class ItemsSetup : MonoBehaviour
 		get
 		{
 			if (_instance == null)
+			{
 				_instance = FindObjectOfType<ItemsSetup>();
-			if (_instance != null)
-				_instance.Load();
+				if (_instance != null)
+					_instance.Load();
+			}
 			return _instance;
 		}
 	}
