@@ -38,6 +38,7 @@ public static partial class GameScene
 		rain.aus = rainObject.AddComponent<AudioSource>();
 		rain.aus.loop = true;
 		rain.aus.Play();
+		rainObject.AddComponent<RandomRain>();
 
 		var zone = Obj("RadiationZone", world, new Vector3(-60, 2, -60));
 		Box(zone, new Vector3(10, 4, 10), true);

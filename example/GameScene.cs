@@ -23,6 +23,8 @@ public static partial class GameScene
 	public static void Register()
 	{
 		EngineHost.RegisterScene("game", Build);
+		// The game's main menu is no part of these scripts: the scene stands for it and holds nothing.
+		EngineHost.RegisterScene("menu", () => { });
 		RegisterBuildPrefabs();
 		RegisterParts();
 	}
@@ -69,6 +71,9 @@ public static partial class GameScene
 			reference.Mesh = model.GetComponent<MeshFilter>();
 			reference.offsetScale = Vector3.one;
 			Box(go, Vector3.one);
+			// The campfire's fire is hidden while it is a preview (SetOff).
+			if (stats.type == ItemType.Campfire)
+				go.AddComponent<SetOff>().setObject = Obj("Fire", go.transform);
 			EngineHost.RegisterPrefab("Prefabs/" + stats.type, go);
 		}
 	}
@@ -324,6 +329,7 @@ public static partial class GameScene
 		details.CraftButton = craftButton.GetComponent<Image>();
 		details.CraftButtonText = Label("CraftButtonText", craftButton.transform);
 		details.AttText = Label("AttText", details.transform, "Not enough space");
+		details.AttText.enabled = false;
 		details.soundCraft = details.gameObject.AddComponent<AudioSource>();
 		details.earnButton = Btn("EarnButton", details.transform);
 		Label("EarnText", details.earnButton.transform);

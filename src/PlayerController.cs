@@ -8,7 +8,8 @@ public class PlayerController : MonoBehaviour
 {
 	public PlayerData playerData;
 	public bool isActive = true;
-	public int money;
+	// The gold is playerData.scores; read by GameController.LoadMenu.
+	public int money => playerData.scores;
 	// The FPSController object; this object when not set.
 	public GameObject fps;
 	public float craftingReach = 5;

@@ -135,8 +135,9 @@ namespace UnityEngine
 			triggerPairs = triggers;
 			collisionPairs = collisions;
 
-			foreach (var (a, b) in entered) { Send(a, "OnTriggerEnter", b); Send(b, "OnTriggerEnter", a); }
+			// Exits first, as walking out of one trigger and into the next gives them.
 			foreach (var (a, b) in exited) { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); }
+			foreach (var (a, b) in entered) { Send(a, "OnTriggerEnter", b); Send(b, "OnTriggerEnter", a); }
 			foreach (var (a, b) in hit) { Send(a, "OnCollisionEnter", new Collision(b)); Send(b, "OnCollisionEnter", new Collision(a)); }
 		}
 

@@ -85,9 +85,19 @@ public class CraftingTests : GameTest
 		Near(floor.position + Vector3.up, Placed(ItemType.BRoof).position);
 		Assert.Equal(1, Checks(4, Quest.CraftRoof));
 
+		// The campfire's fire is hidden while it is a preview, shown once placed and when loaded.
+		GameObject Fire(Transform t) => t.GetComponentInChildren<SetOff>().setObject;
+		Give(ItemType.Campfire, 1);
+		player.position = new Vector3(0, 2, -10);
+		Run("click ButtonInventory", "click Inventory_Campfire", "frames 2");
+		Assert.False(Fire(Preview.GetComponent<Creator>().obj.transform).activeSelf);
+		Run("click ButtonCreate", "frames 1");
+		Assert.True(Fire(Placed(ItemType.Campfire)).activeSelf);
+
 		Start();
-		Assert.Equal(new[] { ItemType.BFloor, ItemType.BWall, ItemType.BRoof }, BuildSaver.Instance.builds.Select(b => b.type));
+		Assert.Equal(new[] { ItemType.BFloor, ItemType.BWall, ItemType.BRoof, ItemType.Campfire }, BuildSaver.Instance.builds.Select(b => b.type));
 		Near(floor.position + Vector3.up, Placed(ItemType.BRoof).position);
+		Assert.True(Fire(Placed(ItemType.Campfire)).activeSelf);
 	}
 
 	[Fact]
@@ -101,6 +111,7 @@ public class CraftingTests : GameTest
 		Details.Set(Recipe(ItemType.Hammer));
 		Assert.False(Details.CheckCanCraft());
 		Assert.Equal("Level 2 is required", Button());
+		Assert.False(Details.AttText.enabled);
 
 		Details.Set(Recipe(ItemType.Knife));
 		Assert.False(Find("EarnButton").activeSelf);
@@ -118,6 +129,7 @@ public class CraftingTests : GameTest
 		backpack.maxSize = 2;
 		Assert.False(Details.CheckCanCraft());
 		Assert.Equal("Inventory    is full", Button());
+		Assert.True(Details.AttText.enabled);
 		backpack.maxSize = 3;
 		Give(ItemType.Knife, 1);
 		Assert.True(Details.CheckCanCraft());

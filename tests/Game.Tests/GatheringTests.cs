@@ -30,8 +30,9 @@ public class GatheringTests : GameTest
 		Assert.False(Find("ButtonLoot").activeSelf);
 		Assert.Null(GameObject.Find("Bush"));
 
-		// The stone has no skill step; the flower's button goes when the player walks out.
-		Run("goto Stone", "click ButtonLoot", Cooldown);
+		// Straight from the flower to the stone: the button stays. The stone has no skill step; the
+		// flower's button goes when the player walks out.
+		Run("goto Flower", "goto Stone", "click ButtonLoot", Cooldown);
 		Assert.Equal(3, Backpack.GetItemCount(ItemType.Stone));
 		Assert.Equal(7, Player.scores);
 		Assert.Equal(1, SkillController.Instance.GetSkill(Skills.Squirrel).steps);

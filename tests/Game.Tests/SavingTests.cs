@@ -11,7 +11,7 @@ public class SavingTests : GameTest
 	static MapaPoint Star(int i) => Find("FlyingStar" + i).GetComponent<MapaPoint>();
 
 	[Fact]
-	public void AutosaveFillsTheBarAndTheMenuButtonSavesTheMoney()
+	public void AutosaveFillsTheBarAndTheMenuButtonSavesTheGold()
 	{
 		StartPlaying();
 		PlayerPrefs.DeleteKey("PPX");
@@ -21,13 +21,15 @@ public class SavingTests : GameTest
 		Game.saver.saveEvery = 180;
 		Assert.StartsWith("SavingBar inactive", Run("frames 60", "show SavingBar"));
 
+		// The gold earned by looting is what exit to menu saves; the menu scene then replaces the game.
+		string gold = Run("goto Bush", "click ButtonLoot", "frames 100", "show TextGold");
 		Player.healthCurrent = 0;
-		Game.playerController.money = 77;
-		Run("frames 2", "click ButtonMenu");
-		Assert.Equal(77, PlayerPrefs.GetInt("money"));
+		Run("frames 2", "click ButtonMenu", "frames 1");
+		Assert.Contains("TextGold: " + PlayerPrefs.GetInt("money"), gold);
+		Assert.Equal(5, PlayerPrefs.GetInt("money"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ADS_EXITTOMENU"));
-		// No scene "menu" here: the game stays, unpaused.
-		Assert.True(Find("ScreenLose").activeSelf);
+		Assert.Null(Find("ScreenLose"));
+		Assert.Equal("menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Equal(1f, Time.timeScale);
 	}
 

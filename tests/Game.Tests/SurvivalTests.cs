@@ -147,6 +147,12 @@ public class SurvivalTests : GameTest
 		Assert.True(rain.on && rain.prain2.enableEmission);
 		Assert.Equal(1f, rain.aus.volume);
 		Assert.InRange(rain.timer, 30, 59);
+		// RandomRain flips it on its own clock: a dry spell of 60 to 240 s.
+		var random = rain.GetComponent<RandomRain>();
+		random.timer = 0.5f;
+		Run("frames 1");
+		Assert.False(rain.on);
+		Assert.InRange(random.timer, 60, 240);
 
 		float health = Player.healthCurrent;
 		Run("goto RadiationZone", "frames 40");
