@@ -48,8 +48,8 @@ public class Arrow : MonoBehaviour
     public void Shoot()
     {
         var camTransform = Camera.main.transform;
-        var hits = Physics.RaycastAll(camTransform.position, camTransform.forward, 500);
-        // Takes the first hit that either has no rigidbody or is not the player, to aim at what
+        var hits = Physics.RaycastAll(camTransform.position, camTransform.forward, 500).OrderBy(h => h.distance);
+        // Takes the nearest hit that either has no rigidbody or is not the player, to aim at what
         // the crosshair points to.
         var item = hits.FirstOrDefault(h => h.rigidbody == null || h.collider.GetComponent<FirstPersonController>() == null);
 

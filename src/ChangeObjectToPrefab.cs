@@ -28,6 +28,7 @@ public class ChangeObjectToPrefab : MonoBehaviour {
 				g.name = prefab.name;
 				g.transform.parent = transform;
 				DestroyImmediate (objects[i].gameObject);
+				objects [i] = g.transform;
 			}
 			doIt = false;
 		}

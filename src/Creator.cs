@@ -139,6 +139,7 @@ public class Creator : MonoBehaviour {
 				btnCreator.SetActive (true);
 			} else {
 				RendMesh.material = Of;
+				btnCreator.SetActive (false);
 			}
 		} else {
 			btnCreator.SetActive (false);
@@ -246,7 +247,7 @@ public class Creator : MonoBehaviour {
 
 	/// <summary>
 	/// A boat leaving water is blocked. Leaving a floor spot sends the object back to the origin.
-	/// In Normal mode any exit allows building again.
+	/// In Normal mode any exit allows building again, but for a boat, which only the water ray allows.
 	/// </summary>
 	private void OnTriggerExit (Collider other) {
 		if (IsBoat(objtype))
@@ -266,7 +267,7 @@ public class Creator : MonoBehaviour {
 				
 				GetComponent<MeshRenderer> ().enabled = true;
 			}
-			if (buildMode == buildMode.Normal) {
+			if (buildMode == buildMode.Normal && !IsBoat (objtype)) {
 				canbuild = true;
 			}
 		}
@@ -274,8 +275,7 @@ public class Creator : MonoBehaviour {
 
 	/// <summary>
 	/// Refuses to build when another Tree-tagged object on layer 8 lies within 0.1 of the snapped
-	/// position with the offset removed. The scan stops at obj itself, so only objects found before
-	/// it are compared.
+	/// position with the offset removed. The scan skips obj itself.
 	/// </summary>
 	public void CreateObj () {
 		if (!canbuild)
@@ -286,7 +286,7 @@ public class Creator : MonoBehaviour {
 		for (int k = 0; k < tmpMyObj.Length; k++) {
 			if (tmpMyObj[k].layer == 8) {
 				if (tmpMyObj[k] == obj) {
-					break;
+					continue;
 				}
 				if (Vector3.Distance (transform.position - offsetPosition, tmpMyObj[k].transform.position) < 0.1f) {
 					return;
@@ -336,7 +336,7 @@ public class Creator : MonoBehaviour {
 		FindAllFloor ();
 
 		canbuild = false;
-		Destroy (gameObject.GetComponent<BoxCollider> ());
+		foreach (BoxCollider box in GetComponents<BoxCollider> ()) Destroy (box);
 	}
 
 	/// <summary>
@@ -362,6 +362,7 @@ public class Creator : MonoBehaviour {
 		FindAllFloor ();
 
 		canbuild = false;
+		foreach (BoxCollider box in GetComponents<BoxCollider> ()) Destroy (box);
 	}
 
     /// <summary>
@@ -395,5 +396,6 @@ public class Creator : MonoBehaviour {
         FindAllFloor();
 
         canbuild = false;
+        foreach (BoxCollider box in GetComponents<BoxCollider>()) Destroy(box);
     }
 }

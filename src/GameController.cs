@@ -371,7 +371,7 @@ public class GameController : MonoBehaviour
 			// Non-build items are used up immediately instead of placed.
 			ConsumeItem (it);
 		}
-		LANRIDORFlurry.Instance.pSetEventKeyVal ("Build Item", type.ToString());
+		LANRIDORFlurry.Instance.pSetEventKeyVal ("Build Item", it.ToString());
 		CloseInventory ();
 		return (go);
 
@@ -918,6 +918,7 @@ public class GameController : MonoBehaviour
 			texture.LoadImage(imageBytes);
 		}
 		else {
+			Destroy(texture);
 			texture = null;
 		}
 

@@ -16,8 +16,8 @@ public class LateUpdateScale : MonoBehaviour {
        
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// LateUpdate runs after every Update of the frame, so this reset comes last
+	void LateUpdate () {
         sb.size = 0;
         
 	}

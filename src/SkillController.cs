@@ -70,7 +70,7 @@ public class SkillController:MonoBehaviour
             row.id.text = skills[i].level.ToString();
             row.icon.sprite = skills[i].iconImage;
             row.bar.SetCurrent(skills[i].steps);
-            row.bar.SetMax(stepsCap[0]);
+            row.bar.SetMax(stepsCap[skills[i].level]);
             skills[i].prefab = row;
 
             // The skill type is copied into a local so each click handler keeps its own row's

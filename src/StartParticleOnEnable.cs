@@ -21,7 +21,8 @@ public class StartParticleOnEnable : MonoBehaviour {
 
 	void Update () {
 		t -= Time.deltaTime;
-		if (t<0) GetComponent<ParticleSystem>().Stop ();
+		// A negative deactivateAfter keeps the effect playing until it is disabled.
+		if (t<0 && deactivateAfter >= 0) GetComponent<ParticleSystem>().Stop ();
 	}
 
 	void OnDisable(){

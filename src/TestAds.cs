@@ -32,7 +32,7 @@ public class TestAds : MonoBehaviour
 
     private void OnEnable()
     {
-        // The panel stays up until the ads callback runs.
+        // The panel stays up until both the ads and the balance callbacks have run.
         loadingPanel.SetActive(true);
         // Add our method to load events
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
@@ -56,10 +56,10 @@ public class TestAds : MonoBehaviour
         charText.text += !ok ? "Не загружены данные по Crosspromo и Youtube\n"
                              : "Загружены данные по Crosspromo и Youtube\n";
 
-        // Hide loading panel
+        // Hide loading panel, if balance is loaded
         adsLoaded = true;
-        // This hides the panel without checking balanceLoaded.
-        loadingPanel.SetActive(false);
+        if (balanceLoaded)
+            loadingPanel.SetActive(false);
     }
 
     // Event for balance file load

@@ -12,6 +12,7 @@ public class TutorialController : MonoBehaviour {
     public void OpenTutor()
     {
         currentSlide = 0;
+        foreach (GameObject slide in slides) slide.SetActive(false);
         // The max of the int Random.Range is exclusive, so the last slide is never chosen here.
         slides[Random.Range(0, slides.Length - 1)].SetActive(true);
         gameObject.SetActive(true);

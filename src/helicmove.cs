@@ -26,7 +26,7 @@ public class helicmove: MonoBehaviour {
             this.transform.LookAt(currWP.transform);
             // Impulses are applied only on one physics step in five; Random.Range with ints
             // excludes the max, so the multiplier is 0 or 1.
-            if (Time.frameCount % 5 == 1 && currWP != null)
+            if (i++ % 5 == 1 && currWP != null)
             {
                 force = currWP.transform.position - transform.position;
                 force.Normalize();

@@ -62,7 +62,8 @@ public class playerControl : MonoBehaviour
         else
         {
 
-            // vSpeed is never reset, so downward speed keeps building, even while grounded.
+            // Standing on the ground clears the fall speed, so a fall starts from rest.
+            if (controller.isGrounded) vSpeed = 0;
             vSpeed -= gravity * Time.deltaTime;
             v.y = vSpeed;
 

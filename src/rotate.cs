@@ -15,8 +15,8 @@ public class rotate : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-		// Adds a small per-frame offset to the quaternion x component directly, so the result
-		// depends on frame time.
-		transform.localRotation = new Quaternion(Mathf.Sin(Time.deltaTime)/10+transform.localRotation.x, transform.localRotation.y, transform.localRotation.z, transform.localRotation.w);
+		// Turns 2 * sin(deltaTime) / 10 radians around the local x axis each frame, so the angle
+		// depends on frame time: about 11.5 degrees a second.
+		transform.Rotate(Mathf.Sin(Time.deltaTime) / 5 * Mathf.Rad2Deg, 0, 0);
 	}
 }

@@ -24,8 +24,8 @@ public class rotateTurrel : MonoBehaviour {
 	void Update () {
 	    if (isActive && rigidbodyL.isKinematic)
         {
-            // Reverses direction once the quaternion y component leaves the range -0.3 to 0.3.
-            if (transform.localRotation.y < -0.3f || transform.localRotation.y > 0.3f)
+            // Turns back toward the range -0.3 to 0.3 of the quaternion y component once it is outside.
+            if ((transform.localRotation.y < -0.3f && speed < 0) || (transform.localRotation.y > 0.3f && speed > 0))
             {
                 speed = -speed;
             }

@@ -11,6 +11,17 @@ namespace UnityEngine
 			radius = -1;
 		}
 
+		// Nothing stops a Move here, so a collider within 0.1 below the bottom counts as the ground
+		// that Unity's last Move would have touched.
+		public bool isGrounded
+		{
+			get
+			{
+				Shape(out _, out var extents, out _);
+				return Physics.Raycast(transform.position, Vector3.down, extents.y + 0.1f);
+			}
+		}
+
 		// A disabled controller does not move, as in Unity.
 		public void Move(Vector3 motion)
 		{

@@ -230,8 +230,15 @@ public class CraftingTests : GameTest
 		Assert.True(preview == null);
 		Assert.Equal(1, Count(ItemType.BFloor));
 		Assert.False(Find("ButtonCreateCancel").activeSelf);
+		Assert.Empty(Preview.GetComponents<BoxCollider>());
 
 		Run("click ButtonInventory", "click Inventory_Boat", "frames 2", "click ButtonCreate", "frames 1");
+		Assert.Equal(1, Count(ItemType.Boat));
+		// Passing through the bush's trigger leaves the boat blocked on land.
+		player.position = new Vector3(4, 2, 4);
+		Run("frames 2");
+		player.position = new Vector3(0.4f, 2, 0.3f);
+		Run("frames 2", "click ButtonCreate", "frames 1");
 		Assert.Equal(1, Count(ItemType.Boat));
 		player.position = new Vector3(110, 2, 0);
 		Game.missionController.currentMissionNumber = 5;
@@ -239,6 +246,7 @@ public class CraftingTests : GameTest
 		Assert.Equal(0, Count(ItemType.Boat));
 		Near(new Vector3(110, 0, 3), Placed(ItemType.Boat).position);
 		Assert.Equal(1, Checks(5, Quest.CraftBoat));
+		Assert.Empty(Preview.GetComponents<BoxCollider>());
 	}
 
 	[Fact]

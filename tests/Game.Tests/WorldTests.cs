@@ -80,6 +80,14 @@ public class WorldTests : GameTest
 		Assert.False(plane.inAirplane);
 		Run("goto Portal", "frames 50", "goto Airplane");
 		Assert.True(plane.inAirplane);
+
+		// The propeller keeps turning about 11.5 degrees a second.
+		var propeller = Find("Propeller").transform;
+		double Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		var from = propeller.localRotation;
+		Run("frames 50");
+		var to = propeller.localRotation;
+		Assert.InRange(2 * System.Math.Acos(Dot(from, to) / System.Math.Sqrt(Dot(from, from) * Dot(to, to))) * 180 / System.Math.PI, 11, 12);
 	}
 
 	[Fact]
@@ -162,6 +170,10 @@ public class WorldTests : GameTest
 		Assert.NotNull(Find("WildTree(Clone)"));
 		Assert.Null(Find("Tree spawner"));
 		Assert.False(Find("PortalEffect").GetComponent<ParticleSystem>().isPlaying);
+		// Without a deactivateAfter the effect plays on.
+		Find("PortalEffect").GetComponent<StartParticleOnEnable>().deactivateAfter = -1;
+		Run("click ButtonPortals", "click ButtonTeleport", "frames 20");
+		Assert.True(Find("PortalEffect").GetComponent<ParticleSystem>().isPlaying);
 
 		Run("goto Berries", "click ButtonLoot", "frames 100");
 		Assert.False(Find("Berries").activeSelf);
@@ -186,6 +198,11 @@ public class WorldTests : GameTest
 		Assert.False(Find("Tutorial").activeSelf);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Find("Joystick").GetComponent<Canvas>().enabled);
+		// Shown again once its key is gone (as a replay deletes it), it starts from one slide.
+		PlayerPrefs.DeleteKey("tutor");
+		Run("click ButtonTutor");
+		Assert.Single(Find("Tutorial").GetComponentsInChildren<Text>());
+		Run("click ButtonNextSlide", "click ButtonNextSlide");
 
 		Run("click ButtonInventory", "frames 1");
 		Assert.Equal(0f, Find("InventoryScroll").GetComponent<Scrollbar>().size);
