@@ -172,7 +172,7 @@ public class WorldTests : GameTest
 		Assert.False(Find("PortalEffect").GetComponent<ParticleSystem>().isPlaying);
 		// Without a deactivateAfter the effect plays on.
 		Find("PortalEffect").GetComponent<StartParticleOnEnable>().deactivateAfter = -1;
-		Run("click ButtonPortals", "click ButtonTeleport", "frames 20");
+		Run("click ButtonPortals", "click ButtonTeleport", "frames 150");
 		Assert.True(Find("PortalEffect").GetComponent<ParticleSystem>().isPlaying);
 
 		Run("goto Berries", "click ButtonLoot", "frames 100");
