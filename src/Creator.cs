@@ -153,9 +153,9 @@ public class Creator : MonoBehaviour {
 	public void UpdateObj2 (GameObject obj, buildMode bMode) {
 		GetComponent<MeshRenderer> ().enabled = true;
 		buildMode = bMode;
-		BoxCollider box = gameObject.AddComponent<BoxCollider> () as BoxCollider;
+		BoxCollider box = gameObject.AddComponent<BoxCollider> ();
 		box.isTrigger = true;
-		BoxCollider box2 = gameObject.AddComponent<BoxCollider> () as BoxCollider;
+		BoxCollider box2 = gameObject.AddComponent<BoxCollider> ();
 		box2.size = new Vector3 (1.1f, 1.1f, 1.1f);
 		rend.mesh = obj.GetComponent<ReferenceOnMeshFilter> ().Mesh.sharedMesh;
 		transform.localScale = obj.transform.localScale;

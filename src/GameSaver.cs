@@ -125,11 +125,11 @@ public class GameSaver : MonoBehaviour
 		// Taken before Health is read below, so lastHealth holds the value from before loading.
 		pd.lastHealth = pd.healthCurrent;
 		
-		pd.maxEnergyCurrent = PlayerPrefs.GetInt("MaxEnergy",(int)100);
-		pd.energyCurrent = PlayerPrefs.GetInt("Energy",(int)100);
-		pd.fulnessCurrent = PlayerPrefs.GetInt("Fullnes",(int)100);
-		pd.warmcurrent = PlayerPrefs.GetInt("Warm",(int)100);
-		pd.warm2Current = PlayerPrefs.GetInt("Warm2",(int)0);	
+		pd.maxEnergyCurrent = PlayerPrefs.GetInt("MaxEnergy",100);
+		pd.energyCurrent = PlayerPrefs.GetInt("Energy",100);
+		pd.fulnessCurrent = PlayerPrefs.GetInt("Fullnes",100);
+		pd.warmcurrent = PlayerPrefs.GetInt("Warm",100);
+		pd.warm2Current = PlayerPrefs.GetInt("Warm2",0);	
 
 		// Position is restored only when all six keys exist; a partial set leaves the controller
 		// where the scene placed it.
@@ -167,7 +167,7 @@ public class GameSaver : MonoBehaviour
 		clothController.UpdateArmor();
 		
 		// Health is stored as a percentage of healthMax, e.g. 75 with healthMax 200 restores 150.
-		float health = PlayerPrefs.GetInt("Health",(int)100) * 0.01f;
+		float health = PlayerPrefs.GetInt("Health",100) * 0.01f;
 		health *= pd.healthMax;
 		pd.healthCurrent = health; 
 		

@@ -32,8 +32,8 @@ public class VehicleBoat : Vehicle {
         IslandZoneType type = IslandZoneType.Green;
         bool needShowError = false;
         for(int i = 0; i < zones.Length;i++) {
-            // Zones whose type has underlying value 0 are never flagged.
-            if(boatType != zones[i].type && (int)zones[i].type != 0) {
+            // Zones of type None are never flagged.
+            if(boatType != zones[i].type && zones[i].type != IslandZoneType.None) {
                 debugDist = Vector3.Distance(zones[i].transform.position, player.position);
                 print(zones[i].type.ToString() + " " + zones[i].name +" "+ debugDist);
                 if(debugDist < 230) {
