@@ -96,7 +96,7 @@ public static partial class GameScene
 	{
 		Box(Obj("Island", world, new Vector3(0, -25, 0)), new Vector3(200, 52, 200));
 		var sea = Obj("Sea", world, new Vector3(250, -25, 0));
-		sea.layer = 4;
+		sea.layer = LayerMask.NameToLayer("Water");
 		sea.tag = "Water";
 		Box(sea, new Vector3(300, 50, 200), true);
 		Obj("WaterProDaytime", world);

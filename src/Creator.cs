@@ -84,9 +84,9 @@ public class Creator : MonoBehaviour {
 			// The ray casts 10 units down and ignores IslandWarmZone, so island trigger spheres do
 			// not catch it.
 			if (Physics.Raycast (tr.position + Vector3.up * (0), Vector3.down, out hit, 10, ~(1 << LayerMask.NameToLayer("IslandWarmZone")))) {
-				// Layer 4 is Unity's Water layer. Only boats may be placed over it. Other items
-				// turn Of and skip the height and offset steps.
-				if (hit.collider.gameObject.layer == 4) {
+				// Only boats may be placed over the Water layer. Other items turn Of and skip the
+				// height and offset steps.
+				if (hit.collider.gameObject.layer == LayerMask.NameToLayer("Water")) {
 					if (IsBoat (objtype)) {
 						canbuild = true;
 					} else {

@@ -5,7 +5,7 @@ using UnityStandardAssets.CrossPlatformInput;
 public class Vehicle : MonoBehaviour {
 
     /// <summary>
-    /// Also used by VehicleAirplane as its rotation lerp rate.
+    /// Also used by VehicleAirplane and VehicleCar as their rotation lerp rate.
     /// </summary>
     public const float LERP_SPEED = 0.0025f;
 

@@ -38,7 +38,7 @@ public class VehicleCar : MonoBehaviour
 	}
 
 	void Awake () {
-		lerpSpeed = 0.0025f;
+		lerpSpeed = Vehicle.LERP_SPEED;
 		btn = GameObject.Find ("ButtonExitFromVehicle");
 		pltr = GameObject.Find ("FPSController").transform;
 		rb = GetComponent<Rigidbody> ();
