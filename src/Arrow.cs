@@ -85,9 +85,8 @@ public class Arrow : MonoBehaviour
                     var dmg = bow.baseDamage * bow.damageCoefArmor;
                     bController.GetHit(Random.Range(dmg * 0.8f, dmg));
 
-                    var enController = other.gameObject.GetComponent<BotController>();
-                    if (enController != null && enController.gameObject)
-                        transform.parent = enController.gameObject.transform;
+                    if (bController.gameObject)
+                        transform.parent = bController.gameObject.transform;
                     else
                         transform.parent = other.transform;
                 }

@@ -83,7 +83,7 @@ public class Creator : MonoBehaviour {
 
 			// The ray casts 10 units down and ignores IslandWarmZone, so island trigger spheres do
 			// not catch it.
-			if (Physics.Raycast (tr.position + Vector3.up * (0), Vector3.down, out hit, 10, ~(1 << LayerMask.NameToLayer("IslandWarmZone")))) {
+			if (Physics.Raycast (tr.position, Vector3.down, out hit, 10, ~(1 << LayerMask.NameToLayer("IslandWarmZone")))) {
 				// Only boats may be placed over the Water layer. Other items turn Of and skip the
 				// height and offset steps.
 				if (hit.collider.gameObject.layer == LayerMask.NameToLayer("Water")) {
@@ -202,7 +202,7 @@ public class Creator : MonoBehaviour {
 	}
 
 	private void Update () {
-		if (objtype == ItemType.Fists || objtype == ItemType.Fists) {
+		if (objtype == ItemType.Fists) {
 			FloorBuild = false;
             btnCreator.SetActive(false);
             btnCreatorCancel.SetActive(false);

@@ -393,11 +393,9 @@ public class GameController : MonoBehaviour
 
 	public void ProcessLoot(Collider other, bool isEnter)
 	{
-		bool lot = true;
-		
 		// Entering a loot trigger shows the button and leaving hides it, even if other loot is
 		// still in range.
-		btnLoot.SetActive (isEnter ? lot : isEnter);
+		btnLoot.SetActive (isEnter);
 
 		if(isEnter)
 		{
@@ -531,12 +529,10 @@ public class GameController : MonoBehaviour
 		inventoryBackpack.gridLayoutGroup.enabled = true;
 
 		
-		int allcount_ = count;
 		// У ирока уже есть этот предмет?
 		if (inventoryBackpack.HaveItem(type))
 		{
 			// When the item is already held, the add goes through regardless of free space.
-			allcount_ = inventoryBackpack.GetItemCount (type)+count;
 			canloot = true;
 		}
 		else
@@ -549,10 +545,8 @@ public class GameController : MonoBehaviour
 			print ("Inventory is full");
 			lootJournal.AddText ("My inventory is full", (string)null);
 			canloot = false;
-			allcount_ = 0;
 		}
 
-		// UpdateItemCount adds count, not allcount_, so the total held grows by exactly count.
 		if (canloot) {
 
 			// Агрегируем предметы только в том случае если лимит позволяет их положить в инвентарь

@@ -214,7 +214,7 @@ public class GameSaver : MonoBehaviour
 	{
 		print("SAVE ALL");
 		// Position and rotation are truncated to whole units and degrees.
-		var p = GameObject.Find("FPSController").transform.position;;
+		var p = GameObject.Find("FPSController").transform.position;
 		var r = GameObject.Find("FPSController").transform.rotation.eulerAngles;
 		PlayerPrefs.SetInt("PPX", (int)p.x);
 		PlayerPrefs.SetInt("PPY", (int)p.y);

@@ -16,7 +16,6 @@ public class MapaPosition : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-        tr = base.GetComponent<UnityEngine.UI.Image>().transform;
         tr = this.transform;
         // Requires an object named "FPSController" in the scene; without it pltr stays null.
         pltr = GameObject.Find("FPSController").transform;

@@ -21,8 +21,7 @@ public class MeleeWeapon : Weapon
         // Stretches the melee trigger to actionDistance in depth. Example: 3 gives size z 3 and
         // centre z 1.
         var bc = wc.meleeTrigger;
-        Vector3 sz;
-        sz = new Vector3(bc.size.x, bc.size.y, actionDistance);
+        Vector3 sz = new Vector3(bc.size.x, bc.size.y, actionDistance);
         bc.size = sz;
         sz.Set(0, 0, (actionDistance - 1)/2);
         bc.center = sz;

@@ -75,8 +75,7 @@ public class RecipesWindow : MonoBehaviour
 			recipeItems = new List<RecipeItem>();
 			foreach (CraftingRecipe c in ItemsSetup.Instance.recipes) {
 				if (c.recList == rectype) {
-					RecipeItem b;
-					b = Instantiate (recipeItemPrefab).GetComponent<RecipeItem> ();
+					RecipeItem b = Instantiate (recipeItemPrefab).GetComponent<RecipeItem> ();
 					b.craftingRecipe = c;
 					b.transform.SetParent (recipesGridTrf, false);
 					b.text.text = ItemsSetup.Instance.GetName (c.result) + " LVL " + c.LvlNeed;

@@ -263,9 +263,7 @@ public class SkillController:MonoBehaviour
 
         if (skill == null) return 0;
 
-        var pow = (0.33f + 0.067f * (10 - skill.level));
-
-        return pow;
+        return 0.33f + 0.067f * (10 - skill.level);
 
     }
 

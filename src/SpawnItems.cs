@@ -17,7 +17,6 @@ public class SpawnItems : MonoBehaviour {
     {
         // The first respawn uses the base time with no random extra.
         _respawnTimer = respawnTimerBase;
-        LootItem li = itemGO.GetComponent<LootItem>();
     }
 
     void Update()

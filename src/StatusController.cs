@@ -102,17 +102,16 @@ public class StatusController : MonoBehaviour
 
         // The "all right" row is added last; UpdateStatus relies on it being the final element of
         // statusesObjects.
-        var item2 = allRightStatus;
-        var statusItem2 = Instantiate(statusPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-        var statusItemItem2 = statusItem2.GetComponent<StatusItem>();
-        statusItem2.name = item2.statusText;
-        statusItemItem2.statusText.text = item2.statusText;
-        statusItem2.transform.SetParent(statusContainer);
-        statusItem2.transform.localScale = Vector3.one;
-        statusItemItem2.statusText.color = item2.textColor;
-        statusItemItem2.statusIcon.sprite = item2.icon;
-        statusItem2.SetActive(false);
-        statusesObjects.Add(statusItemItem2);
+        var allRightObject = Instantiate(statusPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        var allRightItem = allRightObject.GetComponent<StatusItem>();
+        allRightObject.name = allRightStatus.statusText;
+        allRightItem.statusText.text = allRightStatus.statusText;
+        allRightObject.transform.SetParent(statusContainer);
+        allRightObject.transform.localScale = Vector3.one;
+        allRightItem.statusText.color = allRightStatus.textColor;
+        allRightItem.statusIcon.sprite = allRightStatus.icon;
+        allRightObject.SetActive(false);
+        statusesObjects.Add(allRightItem);
 
         StartCoroutine(CheckIcons(UPDATE_TIME));
     }
