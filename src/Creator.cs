@@ -19,9 +19,9 @@ public class Creator : MonoBehaviour {
 	public GameObject obj;
 	public Transform target;
 	public Material On, Of;
-	private float tk;
-	private MeshFilter rend;
-	private MeshRenderer RendMesh;
+	private float gridStep;
+	private MeshFilter meshFilter;
+	private MeshRenderer meshRenderer;
 	private Slider hSlide, vSlide;
 	public Vector3 offsetPosition, offsetRotation, offsetScale;
 	public ItemType type;
@@ -45,9 +45,9 @@ public class Creator : MonoBehaviour {
 		horizontalSlider.SetActive (false);
 		verticalSlider.SetActive (false);
 
-		tk = fbGridSize * 2;
-		rend = GetComponent<MeshFilter> ();
-		RendMesh = GetComponent<MeshRenderer> ();
+		gridStep = fbGridSize * 2;
+		meshFilter = GetComponent<MeshFilter> ();
+		meshRenderer = GetComponent<MeshRenderer> ();
 		hSlide = horizontalSlider.GetComponent<Slider> ();
 		vSlide = verticalSlider.GetComponent<Slider> ();
 		// Fists means nothing is being built. Update hides both build buttons in this state.
@@ -65,10 +65,10 @@ public class Creator : MonoBehaviour {
 	/// give step 1, so x 3.4 snaps to 3. Each horizontal slider unit turns the preview 45 degrees.
 	/// </summary>
 	void UpdateObj (ItemType it, Transform tr, int k = 2) {
-		tk = fbGridSize * k;
+		gridStep = fbGridSize * k;
 		tr.eulerAngles = new Vector3 (offsetRotation.x, hSlide.value * 45f + offsetRotation.y, offsetRotation.z);
 
-		tr.position = new Vector3 (Mathf.Round (target.position.x / tk) * tk, Mathf.Round (target.position.y / tk) * tk, Mathf.Round (target.position.z / tk) * tk);
+		tr.position = new Vector3 (Mathf.Round (target.position.x / gridStep) * gridStep, Mathf.Round (target.position.y / gridStep) * gridStep, Mathf.Round (target.position.z / gridStep) * gridStep);
 		// A boat snapped at or below zero is held at -0.1.
 		if (IsBoat (objtype)) {
 			if (tr.position.y <= 0) {
@@ -91,7 +91,7 @@ public class Creator : MonoBehaviour {
 						canbuild = true;
 					} else {
 						buildNow = false;
-						RendMesh.material = Of;
+						meshRenderer.material = Of;
 						return;
 					}
 				}
@@ -99,7 +99,7 @@ public class Creator : MonoBehaviour {
 				// Rests the mesh bottom 1.2 above the hit point, lowered 0.4 per vertical slider
 				// unit. For example, hit y 2, slider 1 and extents 0.5 give 2 + 1.2 - 0.4 + 0.5 =
 				// 3.3.
-				tr.localPosition = new Vector3 (tr.localPosition.x, 1.2f - vSlide.value * 0.4f + hit.point.y + RendMesh.bounds.extents.y, tr.localPosition.z);
+				tr.localPosition = new Vector3 (tr.localPosition.x, 1.2f - vSlide.value * 0.4f + hit.point.y + meshRenderer.bounds.extents.y, tr.localPosition.z);
 			}
 
 			tr.position = tr.position + offsetPosition;
@@ -113,17 +113,17 @@ public class Creator : MonoBehaviour {
 	/// the comparison.
 	/// </summary>
 	public void FindAllFloor () {
-		CreatorMeshPlace[] finditems = FindObjectsOfType (typeof (CreatorMeshPlace)) as CreatorMeshPlace [];
+		CreatorMeshPlace[] places = FindObjectsOfType (typeof (CreatorMeshPlace)) as CreatorMeshPlace [];
 
-		for (int i = 0; i < finditems.Length; i++) {
-			for (int k = 0; k < finditems[i].meshes.Length; k++) {
-				if (finditems[i].meshes[k].name + " Instance" == rend.mesh.name) {
-					finditems[i].GetComponent<MeshRenderer> ().enabled = true;
-					finditems[i].GetComponent<BoxCollider> ().enabled = true;
+		for (int i = 0; i < places.Length; i++) {
+			for (int k = 0; k < places[i].meshes.Length; k++) {
+				if (places[i].meshes[k].name + " Instance" == meshFilter.mesh.name) {
+					places[i].GetComponent<MeshRenderer> ().enabled = true;
+					places[i].GetComponent<BoxCollider> ().enabled = true;
 					break;
 				}
-				finditems[i].GetComponent<BoxCollider> ().enabled = false;
-				finditems[i].GetComponent<MeshRenderer> ().enabled = false;
+				places[i].GetComponent<BoxCollider> ().enabled = false;
+				places[i].GetComponent<MeshRenderer> ().enabled = false;
 			}
 		}
 	}
@@ -135,10 +135,10 @@ public class Creator : MonoBehaviour {
 	public void canBuild () {
 		if (buildNow) {
 			if (canbuild) {
-				RendMesh.material = On;
+				meshRenderer.material = On;
 				btnCreator.SetActive (true);
 			} else {
-				RendMesh.material = Of;
+				meshRenderer.material = Of;
 				btnCreator.SetActive (false);
 			}
 		} else {
@@ -150,14 +150,14 @@ public class Creator : MonoBehaviour {
 	/// Loads mesh, scale, rotation and offsets from the chosen object's ReferenceOnMeshFilter. The
 	/// trigger box detects floor spots. The second box is solid at 1.1.
 	/// </summary>
-	public void UpdateObj2 (GameObject obj, buildMode bMode) {
+	public void LoadPreview (GameObject obj, buildMode bMode) {
 		GetComponent<MeshRenderer> ().enabled = true;
 		buildMode = bMode;
 		BoxCollider box = gameObject.AddComponent<BoxCollider> ();
 		box.isTrigger = true;
 		BoxCollider box2 = gameObject.AddComponent<BoxCollider> ();
 		box2.size = new Vector3 (1.1f, 1.1f, 1.1f);
-		rend.mesh = obj.GetComponent<ReferenceOnMeshFilter> ().Mesh.sharedMesh;
+		meshFilter.mesh = obj.GetComponent<ReferenceOnMeshFilter> ().Mesh.sharedMesh;
 		transform.localScale = obj.transform.localScale;
 
 		transform.rotation = obj.transform.rotation;
@@ -281,14 +281,14 @@ public class Creator : MonoBehaviour {
 		if (!canbuild)
 			return;
 
-		GameObject[] tmpMyObj = GameObject.FindGameObjectsWithTag ("Tree");
+		GameObject[] tagged = GameObject.FindGameObjectsWithTag ("Tree");
 
-		for (int k = 0; k < tmpMyObj.Length; k++) {
-			if (tmpMyObj[k].layer == 8) {
-				if (tmpMyObj[k] == obj) {
+		for (int k = 0; k < tagged.Length; k++) {
+			if (tagged[k].layer == 8) {
+				if (tagged[k] == obj) {
 					continue;
 				}
-				if (Vector3.Distance (transform.position - offsetPosition, tmpMyObj[k].transform.position) < 0.1f) {
+				if (Vector3.Distance (transform.position - offsetPosition, tagged[k].transform.position) < 0.1f) {
 					return;
 				}
 			}
@@ -332,7 +332,7 @@ public class Creator : MonoBehaviour {
 		offsetRotation = Vector3.zero;
 		offsetScale = Vector3.zero;
 		objtype = ItemType.Fists;
-		rend.mesh = null;
+		meshFilter.mesh = null;
 		FindAllFloor ();
 
 		canbuild = false;
@@ -358,7 +358,7 @@ public class Creator : MonoBehaviour {
 		Destroy (obj);
 		objtype = ItemType.Fists;
 
-		rend.mesh = null;
+		meshFilter.mesh = null;
 		FindAllFloor ();
 
 		canbuild = false;
@@ -392,7 +392,7 @@ public class Creator : MonoBehaviour {
         offsetRotation = Vector3.zero;
         offsetScale = Vector3.zero;
 
-        rend.mesh = null;
+        meshFilter.mesh = null;
         FindAllFloor();
 
         canbuild = false;

@@ -343,7 +343,7 @@ public class GameController : MonoBehaviour
 			creator.objtype = it;
 			// Placed one unit in front of the player at the given point.
 			go = Instantiate (go , position+playerController.transform.forward, go.transform.rotation);
-			creator.UpdateObj2 (go, ItemsSetup.Instance.itemsDictionary[it].buildMode);
+			creator.LoadPreview (go, ItemsSetup.Instance.itemsDictionary[it].buildMode);
 		} else {
 			isBuild = false;
 			creator.objtype = ItemType.Fists; 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Source data for Creator.UpdateObj2: the preview mesh, plus offsets for position, rotation and
+/// Source data for Creator.LoadPreview: the preview mesh, plus offsets for position, rotation and
 /// final scale.
 /// </summary>
 public class ReferenceOnMeshFilter : MonoBehaviour {
