@@ -18,13 +18,13 @@ public class Arrow : MonoBehaviour
     public bool hasHit;
 
     public Vector3 targetPosition;
-    private float tdestr;
+    private float ignoreHitsTime;
 
     private void Awake()
     {
         // Collisions during the first 0.3 s after spawn are ignored, so the arrow does not stick
         // at once.
-        tdestr = 0.3f;
+        ignoreHitsTime = 0.3f;
         coll = GetComponent<Collider>();
         rbody = GetComponent<Rigidbody>();
         force = GetComponent<ConstantForce>();
@@ -34,7 +34,7 @@ public class Arrow : MonoBehaviour
 
     private void Update()
     {
-        tdestr -= Time.deltaTime;
+        ignoreHitsTime -= Time.deltaTime;
         if (hasHit)
         {
             destroyTimer -= Time.deltaTime;
@@ -73,7 +73,7 @@ public class Arrow : MonoBehaviour
     public void OnCollisionEnter(Collision other)
     {
         print(other.gameObject.name);
-        if (tdestr < 0f && other.collider.GetComponent<FirstPersonController>() == null)
+        if (ignoreHitsTime < 0f && other.collider.GetComponent<FirstPersonController>() == null)
         {
             if (other.gameObject.tag == "Animal")
             {

@@ -31,13 +31,13 @@ public class CooldownController : MonoBehaviour
 
 		// About 20 arrow steps per second; workTime 2 gives 40 ticks of 0.05 s. Under 0.05 s gives
 		// zero ticks and the wait is skipped.
-		int ITER_COUNT = Mathf.FloorToInt(20 * workTime);
-		float tick = workTime / ITER_COUNT;
-		for (int i = 0; i < ITER_COUNT; i++)
+		int tickCount = Mathf.FloorToInt(20 * workTime);
+		float tick = workTime / tickCount;
+		for (int i = 0; i < tickCount; i++)
 		{
 			// Real-time waits keep the duration correct while timeScale is lowered.
 			yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(tick));
-			arrowTransform.rotation = Quaternion.Euler(0, 0, -i * 360f / ITER_COUNT);
+			arrowTransform.rotation = Quaternion.Euler(0, 0, -i * 360f / tickCount);
 		}
 
 		cooldown.SetActive(false);

@@ -85,9 +85,9 @@ public class DayNightSurvival : MonoBehaviour {
 		prevh = h;
 		// 15 degrees per hour. The int cast drops fractions of a degree, so minutes move in steps
 		// of 4. For example, stime 97.5 and offset 180 give 277 / 15 = 18.47, which is 18:28.
-		var dayN = (int)(stime + offsetDayInGrad) % 360 / 15f;
-		h = Mathf.FloorToInt (dayN);
-		m = (int)(dayN * 60) - h * 60;
+		var hours = (int)(stime + offsetDayInGrad) % 360 / 15f;
+		h = Mathf.FloorToInt (hours);
+		m = (int)(hours * 60) - h * 60;
 		// The hour wrapping back to a smaller value counts as a new day.
 		if (prevh > h) {
 			currentDay++;
@@ -115,8 +115,8 @@ public class DayNightSurvival : MonoBehaviour {
 		if (skybox != null) {
 			skybox.SetFloat ("_Exposure", 0.2f + 0.8f * time);
 			// Cosine ease of time: 0 gives 0, 0.5 gives 0.5, 1 gives 1.
-			float blnd = Mathf.Cos((time - 1) * Mathf.PI)/2f + 0.5f;
-			skybox.SetFloat ("_Blend", blnd);
+			float blend = Mathf.Cos((time - 1) * Mathf.PI)/2f + 0.5f;
+			skybox.SetFloat ("_Blend", blend);
 		}
 		dayNightIndicator.rotation = Quaternion.Euler (0, 0, 180 - stime);
 	}

@@ -462,7 +462,7 @@ public class GameController : MonoBehaviour
 					}
 
 
-					bool full_ = true;
+					bool allTaken = true;
 
 
 					// Iterates by original count but indexes with cur, which only advances on
@@ -478,7 +478,7 @@ public class GameController : MonoBehaviour
 						{							
 							// Any skipped entry keeps the loot button visible so the player can
 							// retry after freeing space.
-							full_ = false;
+							allTaken = false;
 							cur++;
 							continue;
 						}
@@ -488,7 +488,7 @@ public class GameController : MonoBehaviour
 						LANRIDORFlurry.Instance.pSetEventKeyVal ("Harvest Item", loot.item.ToString());
 					}
 
-					if (full_)
+					if (allTaken)
 						btnLoot.SetActive(false);
 					else{
 						print ("Inventory is full");
@@ -939,7 +939,7 @@ public class GameController : MonoBehaviour
 
 	void Start()
 	{	
-		bool _isFirstTime = false;
+		bool isFirstTime = false;
 
 
 		if (PlayerPrefs.HasKey ("ADSonStart")) {
@@ -957,12 +957,12 @@ public class GameController : MonoBehaviour
 		if (PlayerPrefs.GetInt("gameStart", 0) == 0)
 		{
 			PlayerPrefs.SetInt("gameStart", 1);
-			_isFirstTime = true;
+			isFirstTime = true;
 		}
 		// Every session starts with fists equipped.
 		Equip(ItemType.Fists);
 
-		if (_isFirstTime)
+		if (isFirstTime)
 		{
 			
 			// On first launch, saves straight away so the initial state exists before the mission

@@ -49,17 +49,17 @@ public class GameSaver : MonoBehaviour
 		
 		pd.scores = PlayerPrefs.GetInt ("scores", 0);
 		
-		float dns;
+		float dayTime;
 		// With no saved time of day, the scene's configured day offset is used as the starting
 		// time.
 		if (PlayerPrefs.HasKey("daytime"))
-			dns = PlayerPrefs.GetFloat("daytime",1);
-		else dns = GameObject.Find("DayNightSurvival").GetComponent<DayNightSurvival>().offsetDayInGrad;
+			dayTime = PlayerPrefs.GetFloat("daytime",1);
+		else dayTime = GameObject.Find("DayNightSurvival").GetComponent<DayNightSurvival>().offsetDayInGrad;
 		
 		
 		GameController.Instance.daynight.currentDay = PlayerPrefs.HasKey("Day")? PlayerPrefs.GetInt("Day") : 1;
 		
-		GameController.Instance.daynight.stime = dns;
+		GameController.Instance.daynight.stime = dayTime;
 			
 		GameController.Instance.daynight.UpdateTime();
 		// Reads the saved backpack size before items are looted back in; it is read again further
@@ -354,10 +354,10 @@ public class GameSaver : MonoBehaviour
 	{
 		replayAction = action;
 		
-		int tscores = pd.scores;
+		int scores = pd.scores;
 		
-		int tlvl = pd.playerLVL;
-		int txp = pd.playerXP;
+		int level = pd.playerLVL;
+		int xp = pd.playerXP;
 		
 		// Skill values are captured by key before DeleteAll wipes every pref, then written back.
 		Dictionary<string, int> skills = new Dictionary<string, int>();
@@ -368,30 +368,30 @@ public class GameSaver : MonoBehaviour
 			skills.Add("skill"+s.skillType.ToString()+"Step", s.steps);
 		}
 		
-		int tAS = SkillController.Instance.availibleSkills;
+		int availibleSkills = SkillController.Instance.availibleSkills;
 		
-		float tHC = skillController.healthCounter;
-		float tEC = skillController.energyCounter;
-		float tSC = skillController.starveCounter;
+		float healthCounter = skillController.healthCounter;
+		float energyCounter = skillController.energyCounter;
+		float starveCounter = skillController.starveCounter;
 		
 		// Wipes all prefs, so everything to keep must be captured above this line.
 		PlayerPrefs.DeleteAll();
 		
-		PlayerPrefs.SetInt("scores", tscores);
+		PlayerPrefs.SetInt("scores", scores);
 		
-		PlayerPrefs.SetInt("playerXP", txp);
-		PlayerPrefs.SetInt("playerLVL", tlvl);
+		PlayerPrefs.SetInt("playerXP", xp);
+		PlayerPrefs.SetInt("playerLVL", level);
 		
 		foreach (var item in skills)
 		{
 			PlayerPrefs.SetInt(item.Key, item.Value);
 		}
 		
-		PlayerPrefs.SetInt("AvailibleSkills", tAS);
+		PlayerPrefs.SetInt("AvailibleSkills", availibleSkills);
 		
-		PlayerPrefs.SetFloat("skillHealthCounter", tHC);
-		PlayerPrefs.SetFloat("skillEnergyCounter", tEC);
-		PlayerPrefs.SetFloat("skillStarveCounter", tSC);
+		PlayerPrefs.SetFloat("skillHealthCounter", healthCounter);
+		PlayerPrefs.SetFloat("skillEnergyCounter", energyCounter);
+		PlayerPrefs.SetFloat("skillStarveCounter", starveCounter);
 		
 		//current location
 		PlayerPrefs.DeleteKey("PPX");

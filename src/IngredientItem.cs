@@ -30,7 +30,7 @@ public class IngredientItem : MonoBehaviour
 	/// <summary>
 	/// Returns the display name; the icon and label are left unchanged.
 	/// </summary>
-	public string SetName(ItemType type)
+	public string GetName(ItemType type)
 	{
 		ItemStats stats = ItemsSetup.Instance.GetStats(type);
 		
@@ -117,7 +117,7 @@ public class IngredientItem : MonoBehaviour
 		Type = ingr.type;
 		SetIngredient(ingr);
 		SetIcon(ingr.type);
-		Recname = SetName(ingr.type);
+		Recname = GetName(ingr.type);
 		UpdateCount();
 	}
 	/// <summary>
@@ -128,7 +128,7 @@ public class IngredientItem : MonoBehaviour
 		isNeedItem = isInstrument;
 		Type = ingr;
 		SetIcon(ingr);
-		Recname = SetName(ingr);
+		Recname = GetName(ingr);
 		UpdateContains();
 	}
 	/// <summary>

@@ -26,21 +26,21 @@ public class MagicWeaponParticles : MonoBehaviour
         if(!ps)
             ps = GetComponent<ParticleSystem>();
 
-        var m = ps.emission;
-        m.enabled = w.isEnchanted;
+        var emission = ps.emission;
+        emission.enabled = w.isEnchanted;
         
         if (w.isEnchanted)
         {
-            var mf = w.weaponModelObject.GetComponentInChildren<MeshFilter>();
-            Mesh m2;
+            var meshFilter = w.weaponModelObject.GetComponentInChildren<MeshFilter>();
+            Mesh mesh;
             
-            if (!mf)
-                m2 = w.weaponModelObject.GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh;
+            if (!meshFilter)
+                mesh = w.weaponModelObject.GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh;
             else
-                m2 = mf.mesh;
+                mesh = meshFilter.mesh;
 
-            var s = ps.shape;
-            s.mesh = m2;
+            var shape = ps.shape;
+            shape.mesh = mesh;
             // Pre-simulates so the glow looks fully formed at once instead of building up.
             ps.Simulate(100);
 

@@ -60,13 +60,13 @@ public class MeleeWeapon : Weapon
                     var stone = baseDamage * resourcesCoafStone;
                     var iron = baseDamage * resourcesCoafIron;
                     var ice = baseDamage * resourcesCoafIce;
-                    var stones = baseDamage * resourcesCoafObsidian;
+                    var obsidian = baseDamage * resourcesCoafObsidian;
                     var bones = baseDamage * resourcesCoafBone;
                     // Each tree armor class scales the matching material damage and the results
                     // are summed.
                     var dmg = tController.ArmorClassWood * wood + tController.ArmorClassStone * stone +
                               tController.ArmorClassIron * iron + tController.ArmorClassIce * ice +
-                              tController.ArmorClassObsidian * stones + tController.ArmorClassBone * bones;
+                              tController.ArmorClassObsidian * obsidian + tController.ArmorClassBone * bones;
                     tController.ChangeHealth(-dmg);
                 }
             }

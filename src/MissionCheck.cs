@@ -76,41 +76,41 @@ public class MissionCheck : MonoBehaviour
     public void RespawnMissionObj()
     {
 
-        int m = 0;
-        int n = 0;
+        int placed = 0;
+        int pointTotal = 0;
         for(int i = 0; i < pointCount.Length;i++)
         {
-            n += pointCount[i];
+            pointTotal += pointCount[i];
         }
-        spawnsFree = new bool[n];
-        int a = 0;
-        int PO = 0;
-        int spawnPointint = 0;
+        spawnsFree = new bool[pointTotal];
+        int group = 0;
+        int point = 0;
+        int pointInGroup = 0;
         // Each loop takes a point with about half chance, or the group's last point.
-        while (m < encountersNeed)
+        while (placed < encountersNeed)
         {            
             if (Random.Range(0, 100) > 50)
             {
-                spawnobjects[a].transform.position = spawnPoints[PO].transform.position;
-                a++;
-                m++;
-                // Rewinds PO to the group start then skips the group just used; both counters step
+                spawnobjects[group].transform.position = spawnPoints[point].transform.position;
+                group++;
+                placed++;
+                // Rewinds point to the group start then skips the group just used; both counters step
                 // once more below, onto the next group's first point.
-                PO -= spawnPointint + 1;
-                PO += pointCount[a - 1];
-                spawnPointint = -1;
+                point -= pointInGroup + 1;
+                point += pointCount[group - 1];
+                pointInGroup = -1;
             }
-            else if (spawnPointint == pointCount[a] - 1)
+            else if (pointInGroup == pointCount[group] - 1)
             {
-                spawnobjects[a].transform.position = spawnPoints[PO].transform.position;
-                a++;
-                m++;
-                PO -= spawnPointint + 1;
-                PO += pointCount[a - 1];
-                spawnPointint = -1;
+                spawnobjects[group].transform.position = spawnPoints[point].transform.position;
+                group++;
+                placed++;
+                point -= pointInGroup + 1;
+                point += pointCount[group - 1];
+                pointInGroup = -1;
             }
-            spawnPointint++;
-            PO++;            
+            pointInGroup++;
+            point++;            
         }
     }
     public void SaveMission()

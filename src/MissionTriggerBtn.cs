@@ -30,14 +30,14 @@ public class MissionTriggerBtn : MonoBehaviour {
     public void OnClick()
     {
         // iPart indexes MissionCheck.missionTrigger, so it must match that array's order.
-        MissionTrigger[] trSc = MissionCheck.Instance.missionTrigger;
-        GameObject staranim = Instantiate<GameObject>(trSc[iPart].Staranim);
-        staranim.transform.parent = trSc[iPart].Parent;
+        MissionTrigger[] triggers = MissionCheck.Instance.missionTrigger;
+        GameObject staranim = Instantiate<GameObject>(triggers[iPart].Staranim);
+        staranim.transform.parent = triggers[iPart].Parent;
         MissionCheck.Instance.encounters++;
         // Encounter count and the mission flag are saved right away so a restart restores both.
         PlayerPrefs.SetInt("Encounter", MissionCheck.Instance.encounters);
-        trSc[iPart].check = true;
-        trSc[iPart].Star.SetActive(true);
+        triggers[iPart].check = true;
+        triggers[iPart].Star.SetActive(true);
         PlayerPrefs.SetInt("Missions" + iPart.ToString(), 1);
         this.gameObject.SetActive(false);
        

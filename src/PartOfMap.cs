@@ -8,19 +8,19 @@ public class PartOfMap : MonoBehaviour {
     public GameObject mapa;
     public GameObject partmapa;
     public AudioSource coin;
-    private float t, vy;
+    private float t, baseY;
 
 
     void Awake()
     {
         // Base height captured once; the bob is 0.15 units around it.
-        vy = transform.position.y;
+        baseY = transform.position.y;
     }
 
     void Update()
     {
         t += Time.deltaTime;
-        transform.position = new Vector3(transform.position.x, vy + Mathf.Sin(t * 7) * 0.15F, transform.position.z);
+        transform.position = new Vector3(transform.position.x, baseY + Mathf.Sin(t * 7) * 0.15F, transform.position.z);
     }
 
     void OnTriggerEnter(Collider col)

@@ -131,19 +131,19 @@ public class RecipeDetails : MonoBehaviour
 		{
 			ingredients[i].UpdateCount();
 		}
-		// ii is the offset where tool slots start.
-		int ii = recipe.ingredients.Length;
+		// Tool slots follow the ingredient slots.
+		int toolStart = recipe.ingredients.Length;
 		for (i = 0; i < recipe.needItems.Length; i++)
 		{
-			ingredients[i+ii].UpdateContains();
-			if(ingredients[i + ii].isEnough)
+			ingredients[i+toolStart].UpdateContains();
+			if(ingredients[i + toolStart].isEnough)
 			{
 				// Shows only the first tool the player has, hiding the rest.
 				for (int j = 0; j < recipe.needItems.Length; j++)
 				{
-					ingredients[j + ii].gameObject.SetActive(false);
+					ingredients[j + toolStart].gameObject.SetActive(false);
 				}
-				ingredients[i+ii].gameObject.SetActive(true);
+				ingredients[i+toolStart].gameObject.SetActive(true);
 				break;
 			}
 		}
@@ -199,13 +199,13 @@ public class RecipeDetails : MonoBehaviour
 			for (int i = 0; i < recipe.needItems.Length; i++) {
 				ItemType needitem = recipe.needItems[i];
 				if (InventoryBackpack.Instance.HaveItem(needitem)) {
-					int num = GameController.Instance.weaponController.GetNumber (needitem);
+					int index = GameController.Instance.weaponController.GetNumber (needitem);
 					// Only a SewingSet found among weapons loses durability; other tools are
 					// looked up as placed objects.
-					if (num == -1 || needitem != ItemType.SewingSet) {
-						num = GameController.Instance.playerController.GetCraftingObject (needitem);
+					if (index == -1 || needitem != ItemType.SewingSet) {
+						index = GameController.Instance.playerController.GetCraftingObject (needitem);
 					} else {
-						Weapon w = WeaponController.Instance.GetWeapon (num);
+						Weapon w = WeaponController.Instance.GetWeapon (index);
 						if (w) {
 							w.durability -= w.durabilityOnCraft;
 							if (w.durability <= 0) {

@@ -35,8 +35,8 @@ public class RecipesWindow : MonoBehaviour
 	/// </summary>
 	public void DeleteChildrens(Transform tr)
 	{
-		foreach (RecipeItem childr in tr.GetComponentsInChildren<RecipeItem>()) {
-			Destroy (childr.gameObject);
+		foreach (RecipeItem child in tr.GetComponentsInChildren<RecipeItem>()) {
+			Destroy (child.gameObject);
 		}
 	}
 	
@@ -59,11 +59,11 @@ public class RecipesWindow : MonoBehaviour
 
         RecipeList rectype=RecipeList.None;
         // Unknown names fall back to RecipeList.None.
-        foreach (RecipeList a in System.Enum.GetValues(typeof(RecipeList)))
+        foreach (RecipeList list in System.Enum.GetValues(typeof(RecipeList)))
         {
-            if (recipetype == a.ToString())
+            if (recipetype == list.ToString())
             {
-                rectype = a;
+                rectype = list;
                 break;
             }
         }
@@ -75,14 +75,14 @@ public class RecipesWindow : MonoBehaviour
 			recipeItems = new List<RecipeItem>();
 			foreach (CraftingRecipe c in ItemsSetup.Instance.recipes) {
 				if (c.recList == rectype) {
-					RecipeItem b = Instantiate (recipeItemPrefab).GetComponent<RecipeItem> ();
-					b.craftingRecipe = c;
-					b.transform.SetParent (recipesGridTrf, false);
-					b.text.text = ItemsSetup.Instance.GetName (c.result) + " LVL " + c.LvlNeed;
+					RecipeItem item = Instantiate (recipeItemPrefab).GetComponent<RecipeItem> ();
+					item.craftingRecipe = c;
+					item.transform.SetParent (recipesGridTrf, false);
+					item.text.text = ItemsSetup.Instance.GetName (c.result) + " LVL " + c.LvlNeed;
 					// Prefixing the display name makes the items easy to tell apart in the
 					// hierarchy.
-					b.name = b.text.text + b.name;
-					recipeItems.Add (b);
+					item.name = item.text.text + item.name;
+					recipeItems.Add (item);
 				}
 			}
 		}
@@ -106,32 +106,32 @@ public class RecipesWindow : MonoBehaviour
 	}
 	public void UpdateAvailability () {
 		foreach(RecipeItem recipeItem in recipeItems) {
-			bool enoughtIngredients = true;
+			bool enoughIngredients = true;
 			foreach(CraftingIngredient craftingIngredient in recipeItem.craftingRecipe.ingredients) {
 				// Ingredients must be in the inventory with enough count.
 				if(!InventoryBackpack.Instance.itemsDictionary.ContainsKey(craftingIngredient.type) || craftingIngredient.count > InventoryBackpack.Instance.itemsDictionary[craftingIngredient.type].count)
 				{
-					enoughtIngredients = false;
+					enoughIngredients = false;
 					break;
 				}
 			}
-			if (enoughtIngredients) {
-				foreach(ItemType itt in recipeItem.craftingRecipe.needItems) {
-					bool inventory = InventoryBackpack.Instance.HaveItem(itt);
+			if (enoughIngredients) {
+				foreach(ItemType tool in recipeItem.craftingRecipe.needItems) {
+					bool inventory = InventoryBackpack.Instance.HaveItem(tool);
 					// A tool counts if it is a weapon in the inventory (SewingSet always
 					// qualifies) or a placed crafting object.
-					bool instrument = GameController.Instance.weaponController.GetNumber (itt)>=0 || itt==ItemType.SewingSet;
-					bool craftobject = GameController.Instance.playerController.GetCraftingObject (itt) >= 0;
+					bool instrument = GameController.Instance.weaponController.GetNumber (tool)>=0 || tool==ItemType.SewingSet;
+					bool craftobject = GameController.Instance.playerController.GetCraftingObject (tool) >= 0;
 					if (!(inventory && instrument)) {
 						if (!craftobject) {
-							enoughtIngredients = false;
+							enoughIngredients = false;
 							break;
 						}
 					}
 				}
 			}
-			enoughtIngredients = enoughtIngredients && (GameController.Instance.playerData.playerLVL>=recipeItem.craftingRecipe.LvlNeed);
-			recipeItem.image.color = enoughtIngredients ? activeColor : inactiveColor;
+			enoughIngredients = enoughIngredients && (GameController.Instance.playerData.playerLVL>=recipeItem.craftingRecipe.LvlNeed);
+			recipeItem.image.color = enoughIngredients ? activeColor : inactiveColor;
 		}
 	}
 }

@@ -7,21 +7,21 @@ public class ShowHideUrls : MonoBehaviour {
 
     public GameObject[] menu;
     public GameObject btn1, btn2;
-    bool b;
+    bool anyOpen;
 
     // Update is called once per frame
     void Update () {
-        b = false;
+        anyOpen = false;
         // An empty menu array always hides the buttons.
         foreach (GameObject go in menu)
         {
             if (go.activeSelf)
             {
-                b = true;
+                anyOpen = true;
             }
         }
 
-        if (b)
+        if (anyOpen)
         {
             if(!btn1.activeSelf)
                 btn1.SetActive(true);

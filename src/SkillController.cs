@@ -257,9 +257,9 @@ public class SkillController:MonoBehaviour
     /// Falls linearly with level: level 0 gives 1.0 and level 10 gives 0.33. A missing skill
     /// returns 0.
     /// </summary>
-    public float Get3xValue(Skills recipe)
+    public float Get3xValue(Skills skillType)
     {
-        var skill = GetSkill(recipe);
+        var skill = GetSkill(skillType);
 
         if (skill == null) return 0;
 
@@ -267,21 +267,21 @@ public class SkillController:MonoBehaviour
 
     }
 
-    public int AdditionalResources(Skills skills)
+    public int AdditionalResources(Skills skillType)
     {
         // Entry i is the percent chance of getting exactly i extra items. Rolls start at the
         // player's level and go downward, and the first success wins. Level 0 always gives 0. At
         // level 3 the chances tried are 16%, then 32%, then 64%. Levels 8–10 have 0% at their own
         // index, so they effectively roll from 7.
-        int[] multipllayer = new int[] { 0, 64, 32, 16, 8, 4, 2, 1, 0, 0, 0 };
+        int[] chances = new int[] { 0, 64, 32, 16, 8, 4, 2, 1, 0, 0, 0 };
 
         // Requires the skill to be present in the list.
-        int level = GetSkillLevel(skills);
+        int level = GetSkillLevel(skillType);
 
         int add = 0;
 
         for (int i = level; i >= 0; i--) {
-            if (UnityEngine.Random.Range(0, 100) < multipllayer[i]) {
+            if (UnityEngine.Random.Range(0, 100) < chances[i]) {
                 add = i;
                 break;
             }
@@ -296,9 +296,9 @@ public class SkillController:MonoBehaviour
     /// Repeated items are merged by raising their counts. items and list share indices. loot must
     /// be non-empty whenever the bonus is above zero.
     /// </summary>
-    public List<Loot> ReturnLoot(List<Loot> loot, Skills skills)
+    public List<Loot> ReturnLoot(List<Loot> loot, Skills skillType)
     {
-        int count = AdditionalResources(skills);
+        int count = AdditionalResources(skillType);
 
         var list = new List<Loot>();
 
@@ -327,9 +327,9 @@ public class SkillController:MonoBehaviour
     /// <summary>
     /// Adds the bonus to randomly chosen entries of the given list in place.
     /// </summary>
-    public void ModifyLoot(List<Loot> loot, Skills skills)
+    public void ModifyLoot(List<Loot> loot, Skills skillType)
     {
-        int count = AdditionalResources(skills);
+        int count = AdditionalResources(skillType);
         for (int i = 0; i < count; i++) {
             int l = UnityEngine.Random.Range(0, loot.Count);
 

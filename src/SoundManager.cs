@@ -61,8 +61,8 @@ public class SoundManager : MonoBehaviour {
 	/// <summary>
 	/// Takes the AudioSource volume directly, 0 to 1, not the percent used by Sound.
 	/// </summary>
-	public void SetVolume(string namem, float value){
-		Transform obj = transform.Find(namem);
+	public void SetVolume(string name, float value){
+		Transform obj = transform.Find(name);
 		if (obj) obj.GetComponent<AudioSource>().volume = value;
 		else Debug.LogWarning ("Cant find object");
 	}

@@ -157,15 +157,15 @@ public class StatusController : MonoBehaviour
     /// </summary>
     public void UpdateStatus(bool open)
     {
-        var f = false;
+        var anyActive = false;
         for (var i = 0; i < statuses.Count; i++)
         {
-            var c = statuses[i].Check();
-            statusesObjects[i].gameObject.SetActive(c);
-            f = f || c;
+            var active = statuses[i].Check();
+            statusesObjects[i].gameObject.SetActive(active);
+            anyActive = anyActive || active;
         }
         // Depends on the "all right" row being the last item added in Start.
-        statusesObjects[statusesObjects.Count - 1].gameObject.SetActive(!f);  
+        statusesObjects[statusesObjects.Count - 1].gameObject.SetActive(!anyActive);  
     }
 
     /// <summary>

@@ -7,10 +7,10 @@ public class Trap : MonoBehaviour {
 
     public Transform p1, p2;
     public float life = 10;
-    private bool b;
+    private bool sprung;
 	// Update is called once per frame
 	void Update () {
-	    if (b)
+	    if (sprung)
         {
             life -= Time.deltaTime;
 
@@ -21,8 +21,8 @@ public class Trap : MonoBehaviour {
 
     void OnTriggerEnter(Collider col)
     {
-        // b makes the trap fire only once.
-        if (!b && col.CompareTag("Animal"))
+        // sprung makes the trap fire only once.
+        if (!sprung && col.CompareTag("Animal"))
         {
             col.GetComponent<BotController>().HealthCurrent = 0;
             // Needs a scene object named "sndTrap" with an AudioSource.
@@ -30,7 +30,7 @@ public class Trap : MonoBehaviour {
             GetComponent<Rigidbody>().AddForce(0, 60, 0);
             p1.Rotate(-90, 0, 0);
             p2.Rotate(90, 0, 0);
-            b = true;
+            sprung = true;
 
         }
     }

@@ -12,39 +12,39 @@ public class TreeOptimizer : MonoBehaviour
     public float dist;
     public int steps;
 
-    GameObject[] gos;
+    GameObject[] trees;
 
-    int x;
+    int index;
     // Use this for initialization
     void Start () {
         // Tree list is collected once; trees tagged later are not managed.
-        gos = GameObject.FindGameObjectsWithTag(Tag);
-        Debug.Log("Trees: " + gos.Length); 
+        trees = GameObject.FindGameObjectsWithTag(Tag);
+        Debug.Log("Trees: " + trees.Length); 
 	}
-    float d; float dx, dy;
+    float sqrDist; float dx, dz;
 	// Update is called once per frame
 	void Update ()
     {
         for(int i = 0; i < steps;i++)
         {
-            x++;
-            if (x >= gos.Length)
-                x = 0;
+            index++;
+            if (index >= trees.Length)
+                index = 0;
 
 
-            if (gos[x] != null)
+            if (trees[index] != null)
             {
-                dx = transform.position.x - gos[x].transform.position.x;
-                dy = transform.position.z - gos[x].transform.position.z;
+                dx = transform.position.x - trees[index].transform.position.x;
+                dz = transform.position.z - trees[index].transform.position.z;
                 // Squared horizontal distance, so dist is a squared value: 50 units needs 2500.
-                d = dx*dx + dy*dy;
-                if (d < dist)
+                sqrDist = dx*dx + dz*dz;
+                if (sqrDist < dist)
                 {
-                    if (!gos[x].activeSelf)
-                        gos[x].SetActive(true);
+                    if (!trees[index].activeSelf)
+                        trees[index].SetActive(true);
                 }
-                else if(gos[x].activeSelf)
-                    gos[x].SetActive(false);
+                else if(trees[index].activeSelf)
+                    trees[index].SetActive(false);
             }
         }
 	}

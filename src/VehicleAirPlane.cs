@@ -30,7 +30,7 @@ public class VehicleAirplane : MonoBehaviour {
     float v;
     float acc;
     float acct;
-    float accc;
+    float boost;
     float qe;
 
     public void SetInCarFalse(){
@@ -109,24 +109,24 @@ public class VehicleAirplane : MonoBehaviour {
                 if (Mathf.Abs (acc) > 0.1f) {
                     // Boost ramps up to 5 over 5 seconds and decays four times slower, taking 20 s
                     // to return to zero.
-                    accc+=Time.fixedDeltaTime;
-                    if(accc>5){
-                        accc=5;
+                    boost+=Time.fixedDeltaTime;
+                    if(boost>5){
+                        boost=5;
                     }
-                    rb.AddForce(transform.up * accc/4.5f);
+                    rb.AddForce(transform.up * boost/4.5f);
                     transform.Rotate(speedRot * -0.011f * Time.fixedDeltaTime, 0f, 0f);
 
                 }else{
-                    accc-=Time.fixedDeltaTime*0.25f;
-                    if(accc<0){
-                    	accc=0;
+                    boost-=Time.fixedDeltaTime*0.25f;
+                    if(boost<0){
+                    	boost=0;
                     }
                 }
 
                 // A fixed base thrust of 0.5×speed, plus up to 1×speed more at full boost, for
                 // 1.5×speed in total.
                 rb.AddForce(transform.forward * speed*0.5f);
-                rb.AddForce(transform.forward * speed * accc/5);
+                rb.AddForce(transform.forward * speed * boost/5);
 
             }else{
 
@@ -141,21 +141,21 @@ public class VehicleAirplane : MonoBehaviour {
                     transform.Rotate (0f, speedRot * h * 0.04f * rb.velocity.sqrMagnitude * Time.fixedDeltaTime, 0f);
                 }
                 if (Mathf.Abs (acc) > 0.1f) {
-                    accc+=Time.fixedDeltaTime;
-                    if(accc>5){
-                        accc=5;
+                    boost+=Time.fixedDeltaTime;
+                    if(boost>5){
+                        boost=5;
                     }
                     rb.AddForce(transform.up * rb.velocity.sqrMagnitude * 0.15f * acc);
                     rb.AddTorque(transform.right * speedRot * -0.07f);
 
                 }else{
-                    accc-=Time.fixedDeltaTime*0.25f;
-                    if(accc<0){
-                    	accc=0;
+                    boost-=Time.fixedDeltaTime*0.25f;
+                    if(boost<0){
+                    	boost=0;
                     }
                 }
 
-                rb.AddForce(transform.forward * speed * accc/5);
+                rb.AddForce(transform.forward * speed * boost/5);
             }
         }
 
